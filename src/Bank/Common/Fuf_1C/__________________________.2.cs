@@ -1,0 +1,7 @@
+namespace TelnoVik.KZ.COM.Bank.Common.Fuf_1C
+{
+    public class БанкТипСтранаМестоРождения
+    {
+        public string СтранаНазвание { get; set; }
+    }
+}

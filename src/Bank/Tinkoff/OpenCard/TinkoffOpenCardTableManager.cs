@@ -1,0 +1,17 @@
+using TelnoVik.KZ.COM.Bank.Common;
+using usefulLib;
+
+namespace TelnoVik.KZ.COM.Bank.Tinkoff.OpenCard
+{
+    public class TinkoffOpenCardTableManager : TableManagerBase<KeysHelper, TinkoffOpenCardPersonData>
+    {
+        /// <summary>
+        /// Only passes the table, key helper and main record id to the base class, which does the
+        /// reading of rows.
+        /// </summary>
+        public TinkoffOpenCardTableManager(IPrnTable table, KeysHelper keysHelper, string mainId)
+            : base(table, keysHelper, mainId)
+        {
+        }
+    }
+}

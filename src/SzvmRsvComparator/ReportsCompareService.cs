@@ -1,0 +1,20 @@
+using TelnoVik.KZ.Common;
+using TelnoVik.KZ.Core;
+using TelnoVik.KZ.Core.Reporting;
+
+namespace TelnoVik.KZ.COM.SzvmRsvComparator
+{
+    /// <summary>
+    /// Registered under this key so that it can be resolved through the IReportsCompareService
+    /// interface.
+    /// </summary>
+    [RegisterService("IReportsCompareService")]
+    class ReportsCompareService : IReportsCompareService
+    {
+        public void CompareSzvmRsvSzvStag(ManagersCommon mgrsCommon, ReportsCompareOptions options)
+        {
+            var compаrator = new CompаratorReport(mgrsCommon);
+			compаrator.ReadInfFromFilesWithParameters(options);
+        }
+    }
+}
