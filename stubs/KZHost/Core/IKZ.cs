@@ -1,0 +1,10 @@
+// Stand-in for the KZ host's IKZ (TelnoVik.KZ.Core).
+using System;
+using System.Collections.Generic;
+
+namespace TelnoVik.KZ.Core
+{
+    public interface IKZ
+    {
+    }
+}

@@ -1,0 +1,10 @@
+// Stand-in for the KZ host's ReportsCompareOptions (TelnoVik.KZ.Core.Reporting).
+using System;
+using System.Collections.Generic;
+
+namespace TelnoVik.KZ.Core.Reporting
+{
+    public class ReportsCompareOptions
+    {
+    }
+}

@@ -1,0 +1,10 @@
+// Stand-in for the KZ host's IPvsoDataInsurer (TelnoVik.KZ.Fss.Pvso.ComVisibleData).
+using System;
+using System.Collections.Generic;
+
+namespace TelnoVik.KZ.Fss.Pvso.ComVisibleData
+{
+    public interface IPvsoDataInsurer
+    {
+    }
+}

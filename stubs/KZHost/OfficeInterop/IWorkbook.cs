@@ -1,0 +1,10 @@
+// Stand-in for the KZ host's IWorkbook (TelnoVik.KZ.OfficeInterop).
+using System;
+using System.Collections.Generic;
+
+namespace TelnoVik.KZ.OfficeInterop
+{
+    public interface IWorkbook
+    {
+    }
+}
