@@ -13,7 +13,6 @@ using TelnoVik.KZ.Common.Utilities;
 using TelnoVik.KZ.OfficeInterop;
 using KZClasses.Fss;
 using usefulLib;
-using TelnoVik.KZ.COM.Checks.Head;
 
 namespace TelnoVik.KZ.COM.Checks
 {

@@ -4,6 +4,8 @@ using usefulLib;
 
 namespace TelnoVik.KZ.COM.Forms
 {
+    using Reporting = TelnoVik.KZ.Reporting;
+
     /// <summary>
     /// COM entry points for the tax certificate printing; each call builds its own KZApp instead of
     /// keeping shared state between calls.

@@ -4,7 +4,7 @@ using System.IO;
 using System.Text;
 using System.Windows.Forms;
 using System.Xml;
-using DialogsImpl;
+using static TelnoVik.KZ.COM.DialogsImpl;
 
 namespace TelnoVik.KZ.COM.Forms
 {

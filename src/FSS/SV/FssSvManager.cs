@@ -12,7 +12,6 @@ namespace TelnoVik.KZ.COM.FSS.SV
     using TelnoVik.KZ.Core.Helpers;
     using TelnoVik.KZ.Core.KTables;
 
-    using SV.Comparers;
 
     using FSS = TelnoVik.KZ.FSS;
 

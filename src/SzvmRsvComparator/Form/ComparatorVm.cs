@@ -4,7 +4,6 @@ namespace TelnoVik.KZ.COM.SzvmRsvComparator.Form
 	using System.ComponentModel;
 	using System.IO;
 
-	using TelnoVik.KZ.COM.SzvmRsvComparator.Source;
 	using TelnoVik.KZ.Core;
 
 	/// <summary>

@@ -1,0 +1,10 @@
+// Stand-in for the KZ host's Passport (TelnoVik.KZ.Common).
+using System;
+using System.Collections.Generic;
+
+namespace TelnoVik.KZ.Common
+{
+    public class Passport
+    {
+    }
+}
