@@ -90,9 +90,11 @@ namespace TelnoVik.KZ.COM.SzvmRsvComparator
 		#region подержка checkdata
 		public enum ActionType : int
 		{
+			Undefined = -1,
 			Add,
 			Update,
-			Delete
+			Delete,
+			Insert = Add
 		}
 
 

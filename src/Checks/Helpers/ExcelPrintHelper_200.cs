@@ -575,7 +575,7 @@ namespace TelnoVik.KZ.COM.Checks.Helpers
 
       bool closed = false;
       // If the save closes the workbook, it is not made visible.
-      if (Vm.CheckOptions.CheckSaveOptions != CheckSaveOptions.False)
+      if (Vm.CheckOptions.CheckSaveOptions != CheckSave.NoSave)
       {
         Vm.SaveCheck(Wb, out closed);
       }

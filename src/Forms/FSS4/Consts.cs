@@ -24,7 +24,9 @@ namespace TelnoVik.KZ.COM.Forms.FSS4
   {
     NotRequired = 0,
 
-    Required = 1
+    Required = 1,
+
+    NoNull = 2
   }
 
   public struct OrgData
