@@ -1,0 +1,173 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.InteropServices;
+
+namespace KzScript
+{
+    /// <summary>
+    /// Does what a KZ script does with the add-in: creates a COM-visible class of TelnoVik.KZ.COM.dll by its ProgId
+    /// (the ProgId attribute, else the full type name) with its parameterless constructor, as COM activation does,
+    /// then makes late-bound calls by name, each on the result of the previous one, and prints what the last returns.
+    /// Usage: KzScript ProgId Member [args...] [/ Member [args...]]...
+    /// An argument is converted to the parameter's type; "@table:path" passes the host's print table loaded from a file.
+    /// </summary>
+    internal static class Program
+    {
+        private static int Main(string[] args)
+        {
+            if (args.Length < 2)
+            {
+                Console.Error.WriteLine("Usage: KzScript ProgId Member [args...] [/ Member [args...]]...");
+                return 2;
+            }
+            try
+            {
+                object target = Activate(args[0]);
+                foreach (var call in SplitCalls(args.Skip(1).ToList()))
+                    target = Invoke(target, call[0], call.Skip(1).ToArray());
+                Print(target);
+                return 0;
+            }
+            catch (TargetInvocationException ex)
+            {
+                Console.Error.WriteLine(ex.InnerException);
+                return 1;
+            }
+            catch (Exception ex)
+            {
+                Console.Error.WriteLine(ex);
+                return 1;
+            }
+        }
+
+        private static object Activate(string progId)
+        {
+            var path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "TelnoVik.KZ.COM.dll");
+            var assembly = Assembly.LoadFrom(path);
+            var type = assembly.GetTypes().FirstOrDefault(t => t.GetCustomAttribute<ProgIdAttribute>()?.Value == progId)
+                       ?? assembly.GetType(progId, false);
+            if (type == null)
+                throw new ArgumentException("Класс не зарегистрирован: " + progId);
+            return Activator.CreateInstance(type);
+        }
+
+        private static IEnumerable<List<string>> SplitCalls(List<string> args)
+        {
+            var call = new List<string>();
+            foreach (var arg in args)
+            {
+                if (arg == "/")
+                {
+                    if (call.Count > 0)
+                        yield return call;
+                    call = new List<string>();
+                    continue;
+                }
+                call.Add(arg);
+            }
+            if (call.Count > 0)
+                yield return call;
+        }
+
+        private static object Invoke(object target, string name, string[] args)
+        {
+            if (target == null)
+                throw new NullReferenceException("Вызов " + name + " у пустого объекта");
+            var type = target.GetType();
+            const BindingFlags flags = BindingFlags.Public | BindingFlags.Instance | BindingFlags.IgnoreCase;
+            var methods = type.GetMethods(flags).Where(m => string.Equals(m.Name, name, StringComparison.OrdinalIgnoreCase)).ToList();
+            foreach (var method in methods.OrderBy(m => m.GetParameters().Length))
+            {
+                var parameters = method.GetParameters();
+                if (parameters.Length == 1 && parameters[0].ParameterType == typeof(string[]) && !(args.Length == 1 && args[0].StartsWith("@")))
+                    return method.Invoke(target, new object[] { args });
+                var required = parameters.Count(p => !p.IsOptional && !IsParams(p));
+                if (args.Length < required || (args.Length > parameters.Length && !parameters.Any(IsParams)))
+                    continue;
+                return method.Invoke(target, BindArguments(parameters, args));
+            }
+            var property = type.GetProperty(name, flags);
+            if (property != null)
+            {
+                if (args.Length == 0)
+                    return property.GetValue(target);
+                property.SetValue(target, Convert(args[0], property.PropertyType));
+                return target;
+            }
+            throw new MissingMemberException(type.FullName, name);
+        }
+
+        private static bool IsParams(ParameterInfo p) => p.GetCustomAttribute<ParamArrayAttribute>() != null;
+
+        private static object[] BindArguments(ParameterInfo[] parameters, string[] args)
+        {
+            var values = new object[parameters.Length];
+            for (var i = 0; i < parameters.Length; i++)
+            {
+                var p = parameters[i];
+                if (IsParams(p))
+                {
+                    var elementType = p.ParameterType.GetElementType();
+                    var rest = args.Skip(i).Select(a => Convert(a, elementType)).ToArray();
+                    var array = Array.CreateInstance(elementType, rest.Length);
+                    Array.Copy(rest, array, rest.Length);
+                    values[i] = array;
+                }
+                else if (i < args.Length)
+                    values[i] = Convert(args[i], p.ParameterType);
+                else
+                    values[i] = p.DefaultValue is DBNull ? (p.ParameterType.IsValueType ? Activator.CreateInstance(p.ParameterType) : null) : p.DefaultValue;
+            }
+            return values;
+        }
+
+        /// <summary>
+        /// Converts a script argument the way a script's VARIANT reaches the add-in: to the parameter's type, and
+        /// for an object parameter to a number when it reads as one.
+        /// </summary>
+        private static object Convert(string arg, Type type)
+        {
+            if (arg.StartsWith("@table:"))
+                return LoadPrintTable(arg.Substring("@table:".Length));
+            if (type == typeof(string))
+                return arg;
+            var underlying = Nullable.GetUnderlyingType(type) ?? type;
+            if (underlying.IsEnum)
+                return int.TryParse(arg, out var e) ? Enum.ToObject(underlying, e) : Enum.Parse(underlying, arg, true);
+            if (underlying == typeof(bool))
+                return arg == "1" || arg.Equals("true", StringComparison.OrdinalIgnoreCase);
+            if (underlying == typeof(object))
+            {
+                if (int.TryParse(arg, NumberStyles.Integer, CultureInfo.InvariantCulture, out var i))
+                    return i;
+                if (double.TryParse(arg, NumberStyles.Float, CultureInfo.InvariantCulture, out var d))
+                    return d;
+                return arg;
+            }
+            return System.Convert.ChangeType(arg, underlying, CultureInfo.InvariantCulture);
+        }
+
+        private static object LoadPrintTable(string path)
+        {
+            return usefulLib.PrnTable.Load(path);
+        }
+
+        private static void Print(object value)
+        {
+            if (value == null)
+                return;
+            if (value is string || !(value is IEnumerable items))
+            {
+                Console.WriteLine(value);
+                return;
+            }
+            foreach (var item in items)
+                Console.WriteLine(item);
+        }
+    }
+}
