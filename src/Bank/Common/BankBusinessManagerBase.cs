@@ -73,6 +73,36 @@ namespace TelnoVik.KZ.COM.Bank.Common
         }
 
         /// <summary>
+        /// By default the file goes where the host's transfer options point.
+        /// </summary>
+        public virtual string GenerateFileName()
+        {
+            return new PathHelper(ManagersCommon.Options).TransferPath();
+        }
+
+        /// <summary>
+        /// A dialog type without a file of its own writes nothing.
+        /// </summary>
+        public virtual void GenerateFile(string path, IEnumerable<TPersData> persons)
+        {
+        }
+
+        /// <summary>
+        /// A dialog type without an import reads nothing; null leaves the table untouched.
+        /// </summary>
+        public virtual List<TPersData> ImportData()
+        {
+            return null;
+        }
+
+        /// <summary>
+        /// Only the banks with a print template print.
+        /// </summary>
+        public virtual void PrintReport(object partData, IEnumerable<TPersData> persons, int personsCount, string xltPath)
+        {
+        }
+
+        /// <summary>
         /// By default, every list of persons passes. Derived managers can add their own checks.
         /// </summary>
         public virtual bool AllDataValid(IEnumerable<TPersData> persons)

@@ -49,7 +49,11 @@ namespace TelnoVik.KZ.COM.Bank.Common
 
     Ubrir,
 
-    Tinkoff
+    Tinkoff,
+
+    Rosfinalliance,
+
+    Homecredit
   }
 
   /// <summary>

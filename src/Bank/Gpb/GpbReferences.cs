@@ -22,7 +22,7 @@ namespace TelnoVik.KZ.COM.Bank.Gpb
                 };
             FileTypes = new List<ReferenceItem>
                 {
-                    new ReferenceItem(((int)FileType.Excel).ToString(), "Excel")
+                    new ReferenceItem(((int)FileType.Xls).ToString(), "Excel")
                 };
 
             // The empty code stands for the international payment system. Callers must not take an

@@ -119,7 +119,7 @@ namespace TelnoVik.KZ.COM.Bank.Valdevik
             // Only a text file is offered for this bank.
             FileTypes = new List<ReferenceItem>
             {
-                new ReferenceItem(((int) FileType.TextFile).ToString(), "Текстовый файл")
+                new ReferenceItem(((int) FileType.Txt).ToString(), "Текстовый файл")
             };
         }
 

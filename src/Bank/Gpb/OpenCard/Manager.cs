@@ -32,7 +32,7 @@ namespace TelnoVik.KZ.COM.Bank.Gpb.OpenCard
 
         private void Manager_OptionsLoaded(object sender, EventArgs e)
         {
-            if (DialogOptions.State == BankOptionsState.NotInitialize)
+            if (DialogOptions.State == BankOptionsState.NotInitialized)
             {
                 // On first use, the first card type and file type are picked; these lists must not
                 // be empty.

@@ -10,7 +10,7 @@ namespace TelnoVik.KZ.COM.Bank.Ubrir.Common
 		/// Only 1 and 2 are mapped explicitly; every other value, including 0 and negatives, falls
 		/// back to Dbf.
 		/// </summary>
-		public static FileType DefineFormat(int formatType)
+		public static FileType DefineFormat(this int formatType)
 		{
 			switch (formatType)
 			{
@@ -50,7 +50,7 @@ namespace TelnoVik.KZ.COM.Bank.Ubrir.Common
         /// <summary>
         /// Loads the script module, evaluates NomOrg as a string and unloads the module again.
         /// </summary>
-        public static string GetEnterpriseCodeFromScript(ScriptHelper scriptHelper)
+        public static string GetEnterpriseCodeFromScript(this ScriptHelper scriptHelper)
         {
             const string scriptPath = @"BANK\ubrir";
 

@@ -24,11 +24,11 @@ namespace TelnoVik.KZ.COM.Bank.Ubrir.OpenCard
         /// NAME.
         /// </summary>
         private readonly IReference<string, string> _countryCodeRef =
-            References.ConstantReferenceFromTabFile<string>(@"T_GUIDE\COUNTRY.TAB",
+            KZ.Core.References.ConstantReferenceFromTabFile<string>(@"T_GUIDE\COUNTRY.TAB",
                 SharedEnums.ReferenceType.Main, "KOD", "ALFA2");
 
         private readonly IReference<string, string> _countryRef =
-            References.ConstantReferenceFromTabFile<string>(@"T_GUIDE\COUNTRY.TAB",
+            KZ.Core.References.ConstantReferenceFromTabFile<string>(@"T_GUIDE\COUNTRY.TAB",
                 SharedEnums.ReferenceType.Main, "KOD", "NAME");
 
         #endregion
@@ -52,7 +52,7 @@ namespace TelnoVik.KZ.COM.Bank.Ubrir.OpenCard
                 DialogOptions.GuideAsString = Guid.NewGuid().ToString();
             }
 
-            if (CommonDialogOptions.State == BankOptionsState.Empty)
+            if (CommonDialogOptions.State == BankOptionsState.NotInitialized)
             {
                 DialogOptions.FileType =
                     UbrirHelper.DefineFormat(

@@ -29,7 +29,7 @@ namespace TelnoVik.KZ.COM.Bank.Ubrir.TransferSumm
                 DialogOptions.GuideAsString = Guid.NewGuid().ToString();
             }
 
-            if (CommonDialogOptions.State == BankOptionsState.Default)
+            if (CommonDialogOptions.State == BankOptionsState.NotInitialized)
             {
                 // The format and enterprise code come from settings and script only when common
                 // options are still at defaults.

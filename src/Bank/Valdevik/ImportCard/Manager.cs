@@ -23,7 +23,7 @@ namespace TelnoVik.KZ.COM.Bank.Valdevik.ImportCard
         {
             // On the first run there are no saved options yet, so the global options are loaded
             // from the old-format file. Encoding setting 1 turns on the Windows encoding.
-            if (CommonDialogOptions.State == BankOptionsState.Initial)
+            if (CommonDialogOptions.State == BankOptionsState.NotInitialized)
             {
                 CommonDialogOptions = GlobalOptions.LoadFromFileOldFormat();
                 CommonDialogOptions.WinEncoding = BusinessMgr.ManagersCommon.Options.Get("encoding", BusinessMgr.BankCommon.NastrFileName).ToInt() == 1;

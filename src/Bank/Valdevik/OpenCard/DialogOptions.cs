@@ -16,6 +16,7 @@ namespace TelnoVik.KZ.COM.Bank.Valdevik.OpenCard
         /// it with ToEnum and fall back to NotDefined.
         /// </summary>
         private int _selectedFormatType;
+        public const int FormatTypeNone = (int)FormatType.NotDefined;
         private string _selectedFileType;
         private string _selectedCardType;
         
@@ -43,7 +44,7 @@ namespace TelnoVik.KZ.COM.Bank.Valdevik.OpenCard
         public string AsString => SaveGenericSerializer<DialogOptions>.Serialize(this);
 
         /// <summary>
-        /// State is runtime-only. NotExists tells the manager to fill in defaults on load.
+        /// State is runtime-only. NotInitialized tells the manager to fill in defaults on load.
         /// </summary>
         [XmlIgnore]
         public BankOptionsState State { get; set; }

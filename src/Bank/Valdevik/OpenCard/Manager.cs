@@ -41,7 +41,7 @@ namespace TelnoVik.KZ.COM.Bank.Valdevik.OpenCard
         private void Manager_OptionsLoaded(object sender, EventArgs e)
         {
             #region Проверка CommonDialogOptions
-            if (CommonDialogOptions.State == BankOptionsState.NotExists)
+            if (CommonDialogOptions.State == BankOptionsState.NotInitialized)
             {
                 CommonDialogOptions = GlobalOptions.LoadFromFileOldFormat();
                 // The encoding setting counts as the Windows encoding only when the stored value
@@ -51,7 +51,7 @@ namespace TelnoVik.KZ.COM.Bank.Valdevik.OpenCard
             #endregion
 
             #region Проверка LocalDialogOptions
-            if (DialogOptions.State == BankOptionsState.NotExists)
+            if (DialogOptions.State == BankOptionsState.NotInitialized)
             {
                 // Defaults take the first card type and the first file type. Both reference lists
                 // must be non-empty here, or indexing throws.

@@ -37,6 +37,7 @@ namespace TelnoVik.KZ.COM.Bank.Valdevik.TransferSumm
             set { SetProperty(ref _selectedFormatType, value); }
         }
         int _selectedFormatType;
+        public const int FormatTypeNone = (int)FormatType.NotDefined;
 
         [XmlAttribute]
         public string IncomeType
