@@ -2,7 +2,6 @@
 
 using System.Windows;
 using TelnoVik.KZ.COM.Bank.Common;
-using TelnoVik.KZ.COM.Bank.Common.Controls.Ral;
 using TelnoVik.KZ.COM.Bank.Common.Forms;
 using TelnoVik.KZ.Core.Forms;
 using TelnoVik.KZ.Forms;

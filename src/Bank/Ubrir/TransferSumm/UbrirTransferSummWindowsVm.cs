@@ -2,7 +2,6 @@ using System.ComponentModel;
 using TelnoVik.KZ.COM.Bank.Common;
 using TelnoVik.KZ.COM.Bank.Common.Forms;
 using TelnoVik.KZ.COM.Bank.Ubrir.Common;
-using TelnoVik.KZ.COM.Bank.Ubrir.Common.Settings;
 
 namespace TelnoVik.KZ.COM.Bank.Ubrir.TransferSumm
 {
