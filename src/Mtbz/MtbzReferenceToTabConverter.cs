@@ -28,7 +28,7 @@ namespace TelnoVik.KZ.COM.Mtbz
 
 		public Result CreateAndSaveTableReferenceFromXml(string xmlFileName, string tabFileName)
 		{
-			if (File.Exists(tabFileName))
+			if (System.IO.File.Exists(tabFileName))
 			{
 				var reaction = _kz.GetService<IUserInteraction>().AskForAccept(
 					UserInteractionEventLevel.Stop,
@@ -37,7 +37,7 @@ namespace TelnoVik.KZ.COM.Mtbz
 				if (reaction != UserReaction.Yes)
 					return Result.Cancel($"Табличный файл справочника '{tabFileName}' уже существует");
 
-				File.Delete(tabFileName);
+				System.IO.File.Delete(tabFileName);
 			}
 
 			return CreateTableReferenceFromXml(xmlFileName)
@@ -53,7 +53,7 @@ namespace TelnoVik.KZ.COM.Mtbz
 		public Result<IList<TItem>> LoadReferenceFromFile(
 			string fileName, Func<T, IList<TItem>> referenceToListConverter)
 		{
-			if (!File.Exists(fileName))
+			if (!System.IO.File.Exists(fileName))
 			{
 				return Result.Fail<IList<TItem>>(
 					$"Файл {fileName} не найден. Cправочник не может быть прочитан");

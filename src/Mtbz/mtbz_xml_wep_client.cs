@@ -118,7 +118,7 @@ namespace TelnoVik.KZ.COM.Mtbz
 
                     // An existing file is deleted only after the server has answered, so a failed
                     // request leaves the old file in place.
-                    if (File.Exists(fileName))
+                    if (System.IO.File.Exists(fileName))
                     {
                         if (!forceOverwrite)
                         {
@@ -138,7 +138,7 @@ namespace TelnoVik.KZ.COM.Mtbz
                     var responseData = response.Body.@return;
 
                     if (needToDelete)
-                        File.Delete(fileName);
+                        System.IO.File.Delete(fileName);
 
                     // CreateNew throws if the file exists, which is why the delete above has to
                     // happen first.
@@ -189,7 +189,7 @@ namespace TelnoVik.KZ.COM.Mtbz
             {
                 using (new MouseOverrideCursorKeeper(Cursors.Wait))
                 {
-                    if (!File.Exists(filePathName))
+                    if (!System.IO.File.Exists(filePathName))
                         return Result.Fail("Не найден файл " + filePathName);
 
                     var tempPath = Path.GetTempPath();
@@ -207,7 +207,7 @@ namespace TelnoVik.KZ.COM.Mtbz
                     return Archiver.Compress(tmpArchiveFullName, fileDir, fileToSend, null, null)
                                    .OnSuccess(() =>
                                            {
-                                               var tmpArchiveBytes = File.ReadAllBytes(tmpArchiveFullName);
+                                               var tmpArchiveBytes = System.IO.File.ReadAllBytes(tmpArchiveFullName);
                                                // Registered for deletion only after it is read, so
                                                // a failed compression leaves nothing to delete.
                                                filesToDelete.Add(tmpArchiveFullName);
@@ -229,7 +229,7 @@ namespace TelnoVik.KZ.COM.Mtbz
                                                    return Result.Fail("Пустой ответ сервера");
 
                                                var tmpResponseFullName = Path.Combine(tempPath, ArchiverUtils.GenerateTempArchiveFileName(Archiver));
-                                               File.WriteAllBytes(tmpResponseFullName, responseBytes);
+                                               System.IO.File.WriteAllBytes(tmpResponseFullName, responseBytes);
                                                filesToDelete.Add(tmpResponseFullName);
 
                                                return Archiver.GetFileList(tmpResponseFullName)
@@ -253,9 +253,9 @@ namespace TelnoVik.KZ.COM.Mtbz
                                        fileList =>
                                            {
                                                var responseFullName = fileList[0];
-                                               var responseContent = File.ReadAllText(responseFullName);
+                                               var responseContent = System.IO.File.ReadAllText(responseFullName);
                                                var logMessage = FormatLogMessage(DateTime.Now, "Response", responseContent);
-                                               File.AppendAllText(logFileName, logMessage);
+                                               System.IO.File.AppendAllText(logFileName, logMessage);
                                                // The extracted file must be deleted before the
                                                // non-recursive Directory.Delete in finally,
                                                // otherwise that delete throws.
@@ -278,12 +278,12 @@ namespace TelnoVik.KZ.COM.Mtbz
                 // Exceptions are logged too, so the log keeps the failed attempts as well as the
                 // answers.
                 var logMessage = FormatLogMessage(DateTime.Now, "Exception", msg);
-                File.AppendAllText(logFileName, logMessage);
+                System.IO.File.AppendAllText(logFileName, logMessage);
                 return Result.Fail(msg);
             }
             finally
             {
-                filesToDelete.ForEach(fileName => File.Delete(fileName));
+                filesToDelete.ForEach(fileName => System.IO.File.Delete(fileName));
                 if (extractTempPath != null)
                     Directory.Delete(extractTempPath);
             }
