@@ -1,1 +1,0 @@
-namespace TelnoVik.KZ.COM.Mtbz { public class MtbzManager { public MtbzManager(TelnoVik.KZ.Core.IKZ k){} } }
