@@ -1,0 +1,15 @@
+// Stand-in for the KZ host's Adv1v2019MainManager (TelnoVik.KZ.Reporting.Adv.Adv1): a plain stand-in for the host's whole report engine that only holds what it is given.
+using TelnoVik.KZ.Core.Reporting;
+
+namespace TelnoVik.KZ.Reporting.Adv.Adv1
+{
+    public class Adv1v2019MainManager : IMainManagerS
+    {
+        public Adv1v2019MainManager(ManagersCommon managersCommon)
+        {
+            ManagersCommon = managersCommon;
+        }
+
+        public ManagersCommon ManagersCommon { get; }
+    }
+}
