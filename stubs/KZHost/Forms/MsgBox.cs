@@ -15,7 +15,7 @@ namespace TelnoVik.KZ.Forms
             return Print(KindOf(messageBoximage), text, caption, buttons, defaultResult, buttonCaptions);
         }
 
-        public static MessageBoxResult ShowError(string text, string caption = "Ошибка", MessageBoxButton buttons = MessageBoxButton.OK,
+        public static MessageBoxResult ShowError(string text, string caption = "", MessageBoxButton buttons = MessageBoxButton.OK,
             MessageBoxResult defaultResult = MessageBoxResult.None)
         {
             return Print("Ошибка", text, caption, buttons, defaultResult, null);

@@ -1,16 +1,11 @@
-// Stand-in for the KZ host's EnumHelpers (TelnoVik.KZ.Common): enum values from texts.
+// Stand-in for the KZ host's enum extension of texts (TelnoVik.KZ.Common): "Name".ToEnum(defaultValue). The static
+// EnumHelpers.ToEnum<T>(text) is the host's TelnoVik.KZ.Core.EnumHelpers.
 using System;
 
 namespace TelnoVik.KZ.Common
 {
-    public static class EnumHelpers
+    public static class EnumExtensions
     {
-        /// <summary>The member named (or numbered) by value, ignoring case; an unknown one throws ArgumentException.</summary>
-        public static T ToEnum<T>(string value) where T : struct
-        {
-            return (T)Enum.Parse(typeof(T), (value ?? "").Trim(), true);
-        }
-
         /// <summary>The member named (or numbered) by value, ignoring case; defaultValue when there is none.</summary>
         public static T ToEnum<T>(this string value, T defaultValue) where T : struct
         {
