@@ -238,10 +238,13 @@ namespace TelnoVik.KZ.OfficeInterop
                     var cell = r.GetCell(c);
                     if (cell == null)
                         continue;
-                    if (c + count < Workbook.MaxColumn)
-                        r.MoveCell(cell, c + count);
-                    else
-                        r.RemoveCell(cell);
+                    var snapshot = new CellSnapshot(cell);
+                    r.RemoveCell(cell);
+                    if (c + count >= Workbook.MaxColumn)
+                        continue;
+                    var moved = r.CreateCell(c + count);
+                    moved.CellStyle = snapshot.Style;
+                    snapshot.WriteTo(moved, snapshot.Formula);
                 }
                 // As Excel inserts: the new columns take the format of the column on the left.
                 var left = c0 > 0 ? r.GetCell(c0 - 1) : null;
