@@ -127,9 +127,7 @@ namespace TelnoVik.KZ.OfficeInterop
                 var c = xf.GetXSSFColor();
                 if (c == null)
                     return null;
-                if (c.IsRGB || c.RGB != null)
-                    return c.RGB;
-                return IndexedRgb(wb, c.Indexed);
+                return c.RGB ?? IndexedRgb(wb, c.Indexed);
             }
             return IndexedRgb(wb, font.Color);
         }

@@ -569,7 +569,16 @@ namespace TelnoVik.KZ.OfficeInterop
             if (Sheet.IsColumnHidden(column - 1))
                 return 0;
             double stored = Sheet.GetColumnWidth(column - 1) / 256.0;
-            double width = Math.Truncate((stored * DigitWidth - 5) / DigitWidth * 100 + 0.5) / 100;
+            double pixels = stored * DigitWidth;
+            if (Math.Abs(stored - Sheet.DefaultColumnWidth) < 1e-9)
+            {
+                // A column without a width of its own. Open XML keeps the default as Excel shows it (8.43); the
+                // binary format keeps characters (8), which Excel pads and rounds up to 8 pixels.
+                if (Wb.IsOpenXml)
+                    return Math.Round(Sheet.DefaultColumnWidth, 2);
+                pixels = Math.Ceiling((Sheet.DefaultColumnWidth * DigitWidth + 5) / 8) * 8;
+            }
+            double width = Math.Truncate((pixels - 5) / DigitWidth * 100 + 0.5) / 100;
             return Math.Max(width, 0);
         }
 
@@ -680,8 +689,8 @@ namespace TelnoVik.KZ.OfficeInterop
 
         public void Activate()
         {
+            // Selecting, as in Excel, is no change that needs saving.
             Sheet.ActiveCell = new CellAddress(_area.R1 - 1, _area.C1 - 1);
-            Wb.Changed();
         }
 
         public void AutoFitWidth()
