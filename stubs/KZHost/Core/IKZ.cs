@@ -1,10 +1,7 @@
-// Stand-in for the KZ host's IKZ (TelnoVik.KZ.Core).
-using System;
-using System.Collections.Generic;
-
+// Stand-in for the KZ host's IKZ (TelnoVik.KZ.Core): the host application as the add-in sees it.
 namespace TelnoVik.KZ.Core
 {
-    public interface IKZ
+    public interface IKZ : IServiceProviderT
     {
     }
 }

@@ -1,10 +1,8 @@
-// Stand-in for the KZ host's IServiceProviderT (TelnoVik.KZ.Core).
-using System;
-using System.Collections.Generic;
-
+// Stand-in for the KZ host's IServiceProviderT (TelnoVik.KZ.Core): a provider of typed services.
 namespace TelnoVik.KZ.Core
 {
     public interface IServiceProviderT
     {
+        T GetService<T>();
     }
 }
