@@ -1,10 +1,12 @@
 // Stand-in for the KZ host's OrderType (TelnoVik.KZ.Core.Orders).
-using System;
-using System.Collections.Generic;
-
 namespace TelnoVik.KZ.Core.Orders
 {
     public enum OrderType
     {
+        Other = 0,
+        Hire = 1,
+        Transfer = 2,
+        Dismissal = 3,
+        Vacation = 4
     }
 }
