@@ -3,10 +3,10 @@ namespace TelnoVik.KZ.Core
 {
     public static class OptionsHelpers
     {
-        /// <summary>The program folder for the current personal accounts: KZ_HOME/ZPL.</summary>
+        /// <summary>The program folder of the personal-account resources (IOptions.GetZplPathForLS).</summary>
         public static string GetZplPathForLS(IOptions options)
         {
-            return KzHome.PathOf("ZPL");
+            return options.GetZplPathForLS();
         }
     }
 }
