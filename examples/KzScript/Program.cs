@@ -49,11 +49,24 @@ namespace KzScript
         {
             var path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "TelnoVik.KZ.COM.dll");
             var assembly = Assembly.LoadFrom(path);
-            var type = assembly.GetTypes().FirstOrDefault(t => t.GetCustomAttribute<ProgIdAttribute>()?.Value == progId)
+            var type = LoadableTypes(assembly).FirstOrDefault(t => t.GetCustomAttribute<ProgIdAttribute>()?.Value == progId)
                        ?? assembly.GetType(progId, false);
             if (type == null)
                 throw new ArgumentException("Класс не зарегистрирован: " + progId);
             return Activator.CreateInstance(type);
+        }
+
+        /// <summary>The types that load; those that need WPF do not under Mono.</summary>
+        private static IEnumerable<Type> LoadableTypes(Assembly assembly)
+        {
+            try
+            {
+                return assembly.GetTypes();
+            }
+            catch (ReflectionTypeLoadException ex)
+            {
+                return ex.Types.Where(t => t != null);
+            }
         }
 
         private static IEnumerable<List<string>> SplitCalls(List<string> args)

@@ -41,6 +41,11 @@ namespace TelnoVik.KZ.Core
             return date.IsValid() ? date : (DateTime?)null;
         }
 
+        public static DateTime? ToNullIfNotValid(this DateTime? date)
+        {
+            return date.HasValue ? date.Value.ToNullIfNotValid() : null;
+        }
+
         /// <summary>"dd.MM.yyyy", "d.M.yyyy", "dd.MM.yy" or a month "MM.yyyy" (its first day); anything else gives EmptyDate.</summary>
         public static DateTime ToKDate(this string s)
         {
