@@ -13,8 +13,10 @@ namespace KzScript
     /// Does what a KZ script does with the add-in: creates a COM-visible class of TelnoVik.KZ.COM.dll by its ProgId
     /// (the ProgId attribute, else the full type name) with its parameterless constructor, as COM activation does,
     /// then makes late-bound calls by name, each on the result of the previous one, and prints what the last returns.
-    /// Usage: KzScript ProgId Member [args...] [/ Member [args...]]...
+    /// Usage: KzScript ProgId Member [args...] [/ Member [args...]]... [// [@N] Member [args...] [/ ...]]...
     /// An argument is converted to the parameter's type; "@table:path" passes the host's print table loaded from a file.
+    /// "//" starts a new chain, as a script's next statement: from the created object again, or, when its first word is
+    /// "@N", from what chain N (counted from 1) returned; an argument "@N" passes what chain N returned.
     /// </summary>
     internal static class Program
     {
@@ -27,9 +29,20 @@ namespace KzScript
             }
             try
             {
-                object target = Activate(args[0]);
-                foreach (var call in SplitCalls(args.Skip(1).ToList()))
-                    target = Invoke(target, call[0], call.Skip(1).ToArray());
+                var created = Activate(args[0]);
+                object target = null;
+                foreach (var chain in SplitCalls(args.Skip(1).ToList(), "//"))
+                {
+                    target = created;
+                    if (ChainResult(chain[0]) is int start)
+                    {
+                        target = Results[start];
+                        chain.RemoveAt(0);
+                    }
+                    foreach (var call in SplitCalls(chain, "/"))
+                        target = Invoke(target, call[0], call.Skip(1).ToArray());
+                    Results.Add(target);
+                }
                 Print(target);
                 return 0;
             }
@@ -69,12 +82,21 @@ namespace KzScript
             }
         }
 
-        private static IEnumerable<List<string>> SplitCalls(List<string> args)
+        /// <summary>What each finished chain returned, in order.</summary>
+        private static readonly List<object> Results = new List<object>();
+
+        /// <summary>The index into Results that "@N" names, else null.</summary>
+        private static int? ChainResult(string arg)
+        {
+            return arg.StartsWith("@") && int.TryParse(arg.Substring(1), out var n) && n >= 1 && n <= Results.Count ? n - 1 : (int?)null;
+        }
+
+        private static IEnumerable<List<string>> SplitCalls(List<string> args, string separator)
         {
             var call = new List<string>();
             foreach (var arg in args)
             {
-                if (arg == "/")
+                if (arg == separator)
                 {
                     if (call.Count > 0)
                         yield return call;
@@ -145,6 +167,8 @@ namespace KzScript
         /// </summary>
         private static object Convert(string arg, Type type)
         {
+            if (ChainResult(arg) is int result)
+                return Results[result];
             if (arg.StartsWith("@table:"))
                 return LoadPrintTable(arg.Substring("@table:".Length));
             if (type == typeof(string))
