@@ -125,7 +125,7 @@ namespace TelnoVik.KZ.COM.NdflComparator
         private void ReadInfFromFiles()
         {
             var dInfo = new DirectoryInfo(_path);
-            List<FileInfo> lFileInfo = dInfo.EnumerateFiles("*.xml", SearchOption.AllDirectories).ToList();
+            List<FileInfo> lFileInfo = dInfo.EnumerateFiles("*", SearchOption.AllDirectories).Where(f => f.Extension.Equals(".xml", StringComparison.OrdinalIgnoreCase)).ToList();
             // An empty folder throws instead of showing a message, so the caller has to handle the
             // exception.
             if (lFileInfo.Count < 1)

@@ -115,7 +115,7 @@ namespace TelnoVik.KZ.COM.NdflComparator
         private void ReadInfFromFiles()
         {
             var dInfo = new DirectoryInfo(_checksumCompareOptions.PackDirectory);
-            List<FileInfo> lFileInfo = dInfo.EnumerateFiles("*.xml", SearchOption.AllDirectories).ToList();
+            List<FileInfo> lFileInfo = dInfo.EnumerateFiles("*", SearchOption.AllDirectories).Where(f => f.Extension.Equals(".xml", StringComparison.OrdinalIgnoreCase)).ToList();
             if (lFileInfo.Count < 1)
             {
                 throw (new Exception("В каталоге нет файлов для сверки"));

@@ -83,7 +83,7 @@ namespace TelnoVik.KZ.COM.SzvmRsvComparator
 				// Searches subfolders too. The ordering decides the order in which files are
 				// merged into _personData.
 				var files = new DirectoryInfo(options.PackDirectory)
-					.EnumerateFiles("*.xml", SearchOption.AllDirectories)
+					.EnumerateFiles("*", SearchOption.AllDirectories).Where(f => f.Extension.Equals(".xml", StringComparison.OrdinalIgnoreCase))
 					.OrderBy(FileNameForOrder)
 					.ToList();
 				if (files.Count < 1)

@@ -235,7 +235,7 @@ namespace TelnoVik.KZ.COM.SzvmRsvComparator
 
             var comparePeriod = new DateRange(options.PeriodBegin, options.PeriodEnd);
 
-            var Files = new DirectoryInfo(options.PackDirectory).EnumerateFiles("*.xml", SearchOption.AllDirectories)
+            var Files = new DirectoryInfo(options.PackDirectory).EnumerateFiles("*", SearchOption.AllDirectories).Where(f => f.Extension.Equals(".xml", StringComparison.OrdinalIgnoreCase))
                 .Where(p => p.IsFileRsv() && p.ReportPeriod().IsOverlaps(comparePeriod))
                 .OrderBy(KeyForOrderRsv).ToList();
             // When no file qualifies, rsvData stays empty rather than null.

@@ -86,8 +86,14 @@ namespace TelnoVik.KZ.COM.SzvmRsvComparator
 			{
 				return ReportType.NotDefined;
 			}
-			// The ТипФормы text is mapped onto ReportType by its name, falling back to NotDefined.
-			return node.Value.ToEnum(ReportType.NotDefined);
+			// The ТипФормы code (исх, доп, отмн) is mapped onto ReportType, falling back to NotDefined.
+			switch (node.Value.Trim())
+			{
+				case "исх": return ReportType.Original;
+				case "доп": return ReportType.Corrective;
+				case "отмн": return ReportType.Cancel;
+				default: return ReportType.NotDefined;
+			}
 		}
 
 		private static void CheckIsFileSzvm(this FileInfo fi)
@@ -192,7 +198,7 @@ namespace TelnoVik.KZ.COM.SzvmRsvComparator
 		public static void FillData(IComparatorOptions options, out List<ReportItem> szvmData)
 		{
 			szvmData = new List<ReportItem>();
-			var allPacks = new DirectoryInfo(options.PackDirectory).EnumerateFiles("*.xml", SearchOption.AllDirectories)
+			var allPacks = new DirectoryInfo(options.PackDirectory).EnumerateFiles("*", SearchOption.AllDirectories).Where(f => f.Extension.Equals(".xml", StringComparison.OrdinalIgnoreCase))
 				.Where(p => p.IsFileSzvm() &&
 					        p.ReportMonthAbs() >= options.PeriodBegin.ToAbsMonth() &&
 					        p.ReportMonthAbs() <= options.PeriodEnd.ToAbsMonth())
