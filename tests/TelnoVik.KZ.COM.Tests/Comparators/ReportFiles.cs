@@ -18,7 +18,7 @@ namespace TelnoVik.KZ.COM.Tests.Comparators
 
         public static string Szvm(int year, int month, string type, string created, params string[] persons)
         {
-            var zl = persons.Select((p, i) => P(p)).Select(p =>
+            var zl = persons.Select(P).Select(p =>
                 $"<ЗЛ><ФИО><УТ:Фамилия>{p[1]}</УТ:Фамилия><УТ:Имя>{p[2]}</УТ:Имя><УТ:Отчество>{p[3]}</УТ:Отчество></ФИО><СНИЛС>{p[0]}</СНИЛС></ЗЛ>");
             return "<?xml version=\"1.0\" encoding=\"UTF-8\"?>" +
                    $"<ЭДПФР xmlns=\"http://пф.рф/ВС/СЗВ-М/2017-01-01\" xmlns:УТ=\"{Ut}\" xmlns:АФ=\"{Af}\"><СЗВ-М>" +
@@ -38,8 +38,11 @@ namespace TelnoVik.KZ.COM.Tests.Comparators
                    $"<СлужебнаяИнформация><АФ:ДатаВремя>{created}</АФ:ДатаВремя></СлужебнаяИнформация></ЭДПФР>";
         }
 
-        /// <summary>An RSV file with section 3 per person; ПризОПС 1 (the code takes 1 from 2020 on anyway).</summary>
-        public static string Rsv(int year, string period, int corr, params string[] persons)
+        /// <summary>An RSV file: lines 030 and 050 of section 1.1 and section 3 per person (ПризОПС 1; from 2020 the code takes 1 anyway).</summary>
+        public static string Rsv(int year, string period, int corr, params string[] persons) =>
+            RsvOf(year, period, corr, "ООО Ромашка", "7701234567", 0, 0, persons);
+
+        public static string RsvOf(int year, string period, int corr, string org, string inn, decimal s030, decimal s050, params string[] persons)
         {
             var pers = persons.Select(P).Select(p =>
                 $"<ПерсСвСтрахЛиц><ДанФЛПолуч СНИЛС=\"{p[0]}\" ПризОПС=\"1\"><ФИО Фамилия=\"{p[1]}\" Имя=\"{p[2]}\" Отчество=\"{p[3]}\"/></ДанФЛПолуч>" +
@@ -47,19 +50,43 @@ namespace TelnoVik.KZ.COM.Tests.Comparators
                 string.Concat(p[4].Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries).Select(m => m.Split('='))
                                   .Select(m => $"<СвВыплМК Месяц=\"{m[0]}\" КодКатЛиц=\"НР\" СумВыпл=\"{m[1]}\" ВыплОПС=\"{m[1]}\" НачислСВ=\"0\"/>")) +
                 "</СвВыпл></СвВыплСВОПС></ПерсСвСтрахЛиц>");
-            return Fns("5.02", "1151111", year, period, corr, "ООО Ромашка", "7701234567",
+            return Fns("5.02", "1151111", year, period, corr, org, inn,
                 "<РасчетСВ><ОбязПлатСВ ОКТМО=\"45382000\"><РасчСВ_ОПС_ОМС ТарифПлат=\"01\"><РасчСВ_ОПС>" +
-                "<ВыплНачислФЛ СумВсегоПер=\"0\"/><БазНачислСВ СумВсегоПер=\"0\"/></РасчСВ_ОПС></РасчСВ_ОПС_ОМС></ОбязПлатСВ>" +
-                string.Concat(pers) + "</РасчетСВ>", "СвНП");
+                $"<ВыплНачислФЛ СумВсегоПер=\"{s030}\"/><БазНачислСВ СумВсегоПер=\"{s050}\"/></РасчСВ_ОПС></РасчСВ_ОПС_ОМС></ОбязПлатСВ>" +
+                string.Concat(pers) + "</РасчетСВ>");
+        }
+
+        /// <summary>6-NDFL from 2021: line 110 and lines 112 and 113 at rate 13.</summary>
+        public static string Ndfl6v2021(int year, string period, int corr, string org, string inn, decimal s110, decimal s112, decimal s113) =>
+            Fns("5.03", "1151100", year, period, corr, org, inn,
+                $"<НДФЛ6.2><РасчСумНал Ставка=\"13\" СумНачислНач=\"{s110}\" СумНачислНачТрД=\"{s112}\" СумНачислНачГПД=\"{s113}\"/></НДФЛ6.2>");
+
+        /// <summary>6-NDFL up to 2020: section 1 at rate 13 (020, 025, 040), 060, 070.</summary>
+        public static string Ndfl6(int year, string period, int corr, string org, string inn, decimal s020, decimal s025 = 0, int persons = 1) =>
+            Fns("5.02", "1151099", year, period, corr, org, inn,
+                $"<НДФЛ6><ОбобщПоказ КолФЛДоход=\"{persons}\" УдержНалИт=\"{s020 * 0.13m:0.##}\" НеУдержНалИт=\"0\" ВозврНалИт=\"0\">" +
+                $"<СумСтавка Ставка=\"13\" НачислДох=\"{s020}\" НачислДохДив=\"{s025}\" ВычетНал=\"0\" ИсчислНал=\"{s020 * 0.13m:0.##}\" ИсчислНалДив=\"0\" АвансПлат=\"0\"/>" +
+                "</ОбобщПоказ></НДФЛ6>");
+
+        /// <summary>A 2-NDFL certificate (Признак 1) of one person at rate 13 with the year's income.</summary>
+        public static string Ndfl2(int year, string number, string org, string inn, string person, decimal income)
+        {
+            var p = P(person);
+            return "<?xml version=\"1.0\" encoding=\"windows-1251\"?>" +
+                   $"<Файл ВерсФорм=\"5.06\"><Документ КНД=\"1151078\" ДатаДок=\"01.03.{year + 1}\" НомСпр=\"{number}\" ОтчетГод=\"{year}\" Признак=\"1\" НомКорр=\"00\">" +
+                   $"<СвНА ОКТМО=\"45382000\"><СвНАЮЛ НаимОрг=\"{org}\" ИННЮЛ=\"{inn}\" КПП=\"770101001\"/></СвНА>" +
+                   $"<ПолучДох ИННФЛ=\"{p[0]}\" Статус=\"1\"><ФИО Фамилия=\"{p[1]}\" Имя=\"{p[2]}\"/></ПолучДох>" +
+                   $"<СведДох Ставка=\"13\"><ДохВыч><СвСумДох Месяц=\"01\" КодДоход=\"2000\" СумДоход=\"{income}\"/></ДохВыч>" +
+                   $"<СумИтНалПер СумДохОбщ=\"{income}\" НалБаза=\"{income}\" НалИсчисл=\"{income * 0.13m:0.##}\" АвансПлатФикс=\"0\" НалУдерж=\"{income * 0.13m:0.##}\" НалНеУдерж=\"0\"/></СведДох>" +
+                   "</Документ></Файл>";
         }
 
         /// <summary>An FNS report file (windows-1251 as the FNS writes them) with one document.</summary>
-        public static string Fns(string version, string knd, int year, string period, int corr, string org, string inn, string body,
-            string np = "СвНП")
+        public static string Fns(string version, string knd, int year, string period, int corr, string org, string inn, string body)
         {
             return "<?xml version=\"1.0\" encoding=\"windows-1251\"?>" +
                    $"<Файл ВерсФорм=\"{version}\"><Документ КНД=\"{knd}\" Период=\"{period}\" ОтчетГод=\"{year}\" НомКорр=\"{corr}\" ДатаДок=\"01.02.{year + 1}\">" +
-                   $"<{np} ОКТМО=\"45382000\"><НПЮЛ НаимОрг=\"{org}\" ИННЮЛ=\"{inn}\" КПП=\"770101001\"/></{np}>{body}</Документ></Файл>";
+                   $"<СвНП ОКТМО=\"45382000\"><НПЮЛ НаимОрг=\"{org}\" ИННЮЛ=\"{inn}\" КПП=\"770101001\"/></СвНП>{body}</Документ></Файл>";
         }
 
         public static string Write(string folder, string name, string text)
