@@ -118,7 +118,7 @@ namespace TelnoVik.KZ.COM.SzvmRsvComparator
 
 					if (flSheet)
 					{
-						sheet.Name = $"{date: MM.yyyy}";
+						sheet.Name = $"{date:MM.yyyy}";
 						//Шапка таблицы
 						PrintHead(sheet, 1);
 						sheet.Columns(1, 4).AutoFitWidth();

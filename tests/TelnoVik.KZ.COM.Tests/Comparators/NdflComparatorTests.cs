@@ -1,8 +1,12 @@
+using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using TelnoVik.KZ.COM.NdflComparator;
+using TelnoVik.KZ.COM.SzvmRsvComparator;
+using TelnoVik.KZ.Core;
 using TelnoVik.KZ.Core.Reporting;
 using TelnoVik.KZ.OfficeInterop;
 using TelnoVik.KZ.Reporting.Ndfl2;
@@ -121,6 +125,19 @@ namespace TelnoVik.KZ.COM.Tests.Comparators
                     Assert.Equal("Контрольные соотношения не выполнены!|||", lyutik.First(r => r.StartsWith("Контрольные")));
                 }
             }
+        }
+
+        /// <summary>The host finds the comparisons it calls without a dialog by their interfaces.</summary>
+        [Theory]
+        [InlineData(typeof(IReportsCompareService), typeof(ReportsCompareService))]
+        [InlineData(typeof(INdflCompareService), typeof(NdflCompareService))]
+        [InlineData(typeof(INdflRsvCompareService), typeof(NdflRsvCompareService))]
+        public void HostFindsTheComparisonServices(Type service, Type implementation)
+        {
+            var found = typeof(KZApp).GetMethod("GetService").MakeGenericMethod(service).Invoke(new KZApp(false), null);
+
+            Assert.IsType(implementation, found);
+            Assert.Equal(service.Name, implementation.GetCustomAttribute<RegisterServiceAttribute>().Name);
         }
     }
 }

@@ -157,7 +157,7 @@ namespace TelnoVik.KZ.COM.Tests.Comparators
                 {
                     Assert.True((bool)Call(new ExcelResult(Managers(), options, persons), "PrintPersonData", book));
 
-                    Assert.Equal(new[] { "01.2021", "02.2021", "03.2021", "next" }, Enumerable.Range(1, 4).Select(n => book.GetWorksheet(n).Name.Trim()));
+                    Assert.Equal(new[] { "01.2021", "02.2021", "03.2021", "next" }, Enumerable.Range(1, 4).Select(n => book.GetWorksheet(n).Name));
                     Assert.False(book.GetWorksheet(4).Visible);
                     Assert.Equal("РСВ присутствует в квартале", book.GetWorksheet(1).Cell(2, 8).Value);
                     Assert.Equal(new[] { "БОРИСОВА Да Да Нет Нет", "ГРИГОРЬЕВ Нет Нет Нет Да" }, Rows(book.GetWorksheet(1)));
