@@ -66,6 +66,25 @@ namespace TelnoVik.KZ.COM.Tests.Comparators
             }
         }
 
+        /// <summary>RSV section 3 gives the month of the year up to 2019 and the month of the quarter from 2020.</summary>
+        [Theory]
+        [InlineData(2019, "04=10 05=0 06=20")]
+        [InlineData(2021, "1=10 2=0 3=20")]
+        public void RsvMonthsWithPaymentsAreTheMonthsThePersonIsReportedIn(int year, string months)
+        {
+            using (var home = new TestKzHome())
+            {
+                var file = Write(home.PathOf("packs"), "NO_RASCHSV_2.xml", Rsv(year, "31", 0, A + ";" + months));
+                var persons = new List<PersonData>();
+
+                RsvHelper.GetRsv(new FileInfo(file), persons, new DateRange(new DateTime(year, 1, 1), new DateTime(year, 12, 31)));
+
+                var person = persons.Single();
+                Assert.Equal(new[] { 4, 6 }, new[] { 3, 4, 5, 6, 7 }.Where(m => person.RsvPeriod.Any(p => p.IsOverlaps(new DateRange(new DateTime(year, m, 1), new DateTime(year, m, 28))))));
+                Assert.Equal(new DateRange(new DateTime(year, 4, 1), new DateTime(year, 6, 30)).ToString(), person.RsvQuarter.Single().ToString());
+            }
+        }
+
         [Fact]
         public void ComparatorFindsWhoIsMissingFromEachReport()
         {
