@@ -79,7 +79,7 @@ namespace TelnoVik.KZ.Common
         public static string ToStringF2(this float value) => ToStringF2((double)value);
 
         /// <summary>The part of s from start of at most length characters, cut to the text's bounds; "" for null.</summary>
-        public static string SafeSubstring(string s, int start, int length)
+        public static string SafeSubstring(this string s, int start, int length)
         {
             if (string.IsNullOrEmpty(s) || start >= s.Length || length <= 0)
                 return "";

@@ -44,6 +44,9 @@ namespace TelnoVik.KZ.Core
         string this[int fieldIndex] { get; set; }
 
         bool TryGetFieldIndex(string fieldName, out int index);
+
+        /// <summary>The 0-based index of the field; an unknown field throws.</summary>
+        int FieldIndex(string fieldName);
     }
 
     public interface IKTableManager

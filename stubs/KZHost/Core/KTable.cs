@@ -138,6 +138,13 @@ namespace TelnoVik.KZ.Core
                 return index >= 0;
             }
 
+            public int FieldIndex(string fieldName)
+            {
+                if (!TryGetFieldIndex(fieldName, out var index))
+                    throw new ArgumentException($"Нет поля {fieldName} в таблице", nameof(fieldName));
+                return index;
+            }
+
             private string FieldName(int fieldIndex)
             {
                 if (fieldIndex < 0 || fieldIndex >= _table.Pt.Count_Fld())

@@ -5,6 +5,7 @@ using TelnoVik.KZ.COM.Bank.Common;
 using TelnoVik.KZ.COM.Bank.Common.Helpers;
 using TelnoVik.KZ.COM.Bank.Common.Interfaces;
 using TelnoVik.KZ.COM.Bank.Gpb.Helpers;
+using TelnoVik.KZ.Core;
 using TelnoVik.KZ.Core.Reporting;
 using TelnoVik.KZ.Forms;
 using TelnoVik.KZ.OfficeInterop;

@@ -10,6 +10,7 @@ using TelnoVik.KZ.Common;
 using TelnoVik.KZ.Core;
 using TelnoVik.KZ.Core.Reporting;
 using TelnoVik.KZ.OfficeInterop;
+using References = TelnoVik.KZ.COM.Bank.Common.References;
 
 namespace TelnoVik.KZ.COM.Bank.RosSelHoz.TransferSumm
 {

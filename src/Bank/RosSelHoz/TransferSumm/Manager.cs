@@ -3,6 +3,7 @@ using System.Windows;
 using TelnoVik.KZ.COM.Bank.Common;
 using TelnoVik.KZ.Core;
 using TelnoVik.KZ.Core.Reporting;
+using References = TelnoVik.KZ.COM.Bank.Common.References;
 
 namespace TelnoVik.KZ.COM.Bank.RosSelHoz.TransferSumm
 {

@@ -2,6 +2,7 @@ using System;
 using TelnoVik.KZ.COM.Bank.Common;
 using TelnoVik.KZ.COM.Bank.Common.Forms;
 using TelnoVik.KZ.Core;
+using References = TelnoVik.KZ.COM.Bank.Common.References;
 
 namespace TelnoVik.KZ.COM.Bank.RosSelHoz.TransferSumm
 {

@@ -5,6 +5,7 @@ using TelnoVik.KZ.COM.Bank.Common.Helpers;
 using TelnoVik.KZ.COM.Bank.Common.Interfaces;
 using TelnoVik.KZ.Core;
 using TelnoVik.KZ.Core.Reporting;
+using References = TelnoVik.KZ.COM.Bank.Common.References;
 
 namespace TelnoVik.KZ.COM.Bank.Tinkoff.ImportCard
 {

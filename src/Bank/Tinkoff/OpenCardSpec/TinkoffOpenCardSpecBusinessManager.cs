@@ -10,10 +10,12 @@ using System.Xml.Serialization;
 using TelnoVik.KZ.COM.Bank.Common;
 using TelnoVik.KZ.COM.Bank.Common.Fuf_1C;
 using TelnoVik.KZ.COM.Bank.Common.Helpers;
+using TelnoVik.KZ.Common;
 using TelnoVik.KZ.Core;
 using TelnoVik.KZ.Core.Reporting;
 using TelnoVik.KZ.Forms;
 using usefulLib;
+using References = TelnoVik.KZ.COM.Bank.Common.References;
 
 #endregion
 

@@ -4,6 +4,7 @@ using System;
 using System.Windows;
 using TelnoVik.KZ.COM.Bank.Common;
 using TelnoVik.KZ.Core;
+using References = TelnoVik.KZ.COM.Bank.Common.References;
 
 #endregion
 

@@ -3,7 +3,6 @@ using System.Linq;
 using TelnoVik.KZ.COM.Bank.Common;
 using TelnoVik.KZ.Core;
 using TelnoVik.KZ.Core.Reporting;
-using KZ.Forms;
 using CSharpFunctionalExtensions;
 using TelnoVik.KZ.COM.Bank.Common.Interfaces;
 using TelnoVik.KZ.COM.Bank.Common.Helpers;

@@ -1,4 +1,3 @@
-using KZ.Forms;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

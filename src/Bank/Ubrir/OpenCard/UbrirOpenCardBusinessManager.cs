@@ -10,6 +10,7 @@ using TelnoVik.KZ.Core.Reporting;
 using usefulLib;
 using System.Text;
 using TelnoVik.KZ.COM.Bank.Common.Helpers;
+using References = TelnoVik.KZ.COM.Bank.Common.References;
 
 namespace TelnoVik.KZ.COM.Bank.Ubrir.OpenCard
 {

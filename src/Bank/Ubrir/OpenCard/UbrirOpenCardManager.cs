@@ -9,6 +9,7 @@ using TelnoVik.KZ.Core;
 using usefulLib;
 using System.ComponentModel;
 using System.Windows;
+using References = TelnoVik.KZ.COM.Bank.Common.References;
 
 namespace TelnoVik.KZ.COM.Bank.Ubrir.OpenCard
 {

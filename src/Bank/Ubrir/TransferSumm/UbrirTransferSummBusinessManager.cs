@@ -9,6 +9,7 @@ using TelnoVik.KZ.COM.Bank.Ubrir.Common;
 using TelnoVik.KZ.Common;
 using TelnoVik.KZ.Core;
 using TelnoVik.KZ.Core.Reporting;
+using References = TelnoVik.KZ.COM.Bank.Common.References;
 
 namespace TelnoVik.KZ.COM.Bank.Ubrir.TransferSumm
 {

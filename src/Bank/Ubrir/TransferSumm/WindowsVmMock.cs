@@ -1,6 +1,7 @@
 using TelnoVik.KZ.COM.Bank.Common;
 using TelnoVik.KZ.COM.Bank.Ubrir.Common;
 using TelnoVik.KZ.Core;
+using References = TelnoVik.KZ.COM.Bank.Common.References;
 
 namespace TelnoVik.KZ.COM.Bank.Ubrir.TransferSumm
 {
