@@ -44,8 +44,8 @@ namespace TelnoVik.KZ.COM.Bank.Vtb.TransferSumm
         public string Fio => $"{Surname} {Name} {Patronymic}";
 
         /// <summary>
-        /// Sets the SMS code only when sending is enabled and the row is an SMS-capable subtype.
-        /// Any other row is returned unchanged.
+        /// Sets the SMS code only when sending is enabled; a penalty row is first copied into the
+        /// SMS-code type the writer picks. Any other row is returned unchanged.
         /// </summary>
         public IPersonData CastToDestType(PersonData person, DialogOptions dialogOptions)
         {
@@ -62,6 +62,12 @@ namespace TelnoVik.KZ.COM.Bank.Vtb.TransferSumm
                 {
                     dataWithBik.SmsCode = dialogOptions.SmsCode;
                     return dataWithBik;
+                }
+                if (person is PersonDataWithPenaltyInfo dataWithPenalty)
+                {
+                    var dataWithSmsCode = dataWithPenalty.CastToPersonDataWithSmsCode();
+                    dataWithSmsCode.SmsCode = dialogOptions.SmsCode;
+                    return dataWithSmsCode;
                 }
             }
             return person;
