@@ -85,6 +85,36 @@ namespace TelnoVik.KZ.COM.Tests.Bank
         }
 
         [Fact]
+        public void PrintFillsTheStatementTemplate()
+        {
+            using (var home = new BankHome())
+            {
+                var businessManager = TransferJob(home, TransferTable, new GlobalOptions(15, true, new DateTime(2025, 3, 7)),
+                    new Ts.DialogOptions { SelectedFormatType = (int)FormatType.Format201706 }, out var tableManager);
+                var xlt = new PathHelper(home.Common.Options).GetXltPath(businessManager.BankCommon.GetXltFileName());
+                var records = tableManager.GetRecords();
+
+                businessManager.PrintReport(null, records, records.Count, xlt);
+
+                using (var workbook = home.Common.OfficeService.OpenWorkbook(Directory.GetFiles(home.PathOf("out")).Single()))
+                {
+                    var sheet = workbook.ActiveWorksheet;
+                    Assert.Equal("ООО \"Ромашка\"", sheet.Cell(1, "AC").StringValue);
+                    Assert.Equal("Реестр №15 от 07 марта 2025 г.", sheet.Cell(2, "A").StringValue);
+                    Assert.Equal("по зачислению денежных средств на банковские счета", sheet.Cell(3, "A").StringValue);
+                    Assert.Equal("Номер счета", sheet.Cell(7, "H").StringValue);
+                    Assert.Equal(new object[] { 1.0, "40817810000000000001", "Иванов Иван Иванович", 1000.5 },
+                        new[] { "A", "H", "AI", "CP" }.Select(c => sheet.Cell(8, c).Value));
+                    Assert.Equal(new object[] { 2.0, "40817810000000000002", "Петрова Анна Сергеевна", 2000.0 },
+                        new[] { "A", "H", "AI", "CP" }.Select(c => sheet.Cell(9, c).Value));
+                    Assert.Equal(new object[] { "Итого:", 3000.5 }, new[] { "AI", "CP" }.Select(c => sheet.Cell(10, c).Value));
+                    Assert.Equal(new[] { "Руководитель", "Петров П.П." }, new[] { "A", "BA" }.Select(c => sheet.Cell(12, c).StringValue));
+                    Assert.Equal(new[] { "Главный бухгалтер", "Сидорова С.С." }, new[] { "A", "BA" }.Select(c => sheet.Cell(14, c).StringValue));
+                }
+            }
+        }
+
+        [Fact]
         public void FileNamesCarryTheRegisterNumberAndDateInTheBanksFolderOfTheSystemMonth()
         {
             using (var home = new BankHome())
