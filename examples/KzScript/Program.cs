@@ -14,10 +14,20 @@ namespace KzScript
     /// (the ProgId attribute, else the full type name) with its parameterless constructor, as COM activation does,
     /// then makes late-bound calls by name, each on the result of the previous one, and prints what the last returns.
     /// Usage: KzScript ProgId Member [args...] [/ Member [args...]]...
-    /// An argument is converted to the parameter's type; "@table:path" passes the host's print table loaded from a file.
+    /// An argument is converted to the parameter's type; "@table:path" passes the host's print table loaded from a file
+    /// (once a run: the same path gives the same table). As a script keeps its objects in variables: a call to a void
+    /// method goes on with the same object; the call "=name" keeps the current object under name, "$name" as an argument
+    /// passes it, and a call starting with "$name" or "@table:path" goes on with that object (its member may follow).
+    /// Public fields are read and set like properties.
     /// </summary>
     internal static class Program
     {
+        /// <summary>The objects kept by "=name" (the script's variables).</summary>
+        private static readonly Dictionary<string, object> Kept = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
+
+        /// <summary>The print tables loaded in this run, by full path.</summary>
+        private static readonly Dictionary<string, object> Tables = new Dictionary<string, object>(StringComparer.Ordinal);
+
         private static int Main(string[] args)
         {
             if (args.Length < 2)
@@ -29,7 +39,21 @@ namespace KzScript
             {
                 object target = Activate(args[0]);
                 foreach (var call in SplitCalls(args.Skip(1).ToList()))
+                {
+                    if (call.Count == 1 && call[0].StartsWith("="))
+                    {
+                        Kept[call[0].Substring(1)] = target;
+                        continue;
+                    }
+                    if (call[0].StartsWith("$") || call[0].StartsWith("@table:"))
+                    {
+                        target = Convert(call[0], typeof(object));
+                        call.RemoveAt(0);
+                        if (call.Count == 0)
+                            continue;
+                    }
                     target = Invoke(target, call[0], call.Skip(1).ToArray());
+                }
                 Print(target);
                 return 0;
             }
@@ -102,7 +126,8 @@ namespace KzScript
                 var required = parameters.Count(p => !p.IsOptional && !IsParams(p));
                 if (args.Length < required || (args.Length > parameters.Length && !parameters.Any(IsParams)))
                     continue;
-                return method.Invoke(target, BindArguments(parameters, args));
+                var result = method.Invoke(target, BindArguments(parameters, args));
+                return method.ReturnType == typeof(void) ? target : result;
             }
             var property = type.GetProperty(name, flags);
             if (property != null)
@@ -110,6 +135,14 @@ namespace KzScript
                 if (args.Length == 0)
                     return property.GetValue(target);
                 property.SetValue(target, Convert(args[0], property.PropertyType));
+                return target;
+            }
+            var field = type.GetField(name, flags);
+            if (field != null)
+            {
+                if (args.Length == 0)
+                    return field.GetValue(target);
+                field.SetValue(target, Convert(args[0], field.FieldType));
                 return target;
             }
             throw new MissingMemberException(type.FullName, name);
@@ -147,6 +180,8 @@ namespace KzScript
         {
             if (arg.StartsWith("@table:"))
                 return LoadPrintTable(arg.Substring("@table:".Length));
+            if (arg.StartsWith("$") && Kept.TryGetValue(arg.Substring(1), out var kept))
+                return kept;
             if (type == typeof(string))
                 return arg;
             var underlying = Nullable.GetUnderlyingType(type) ?? type;
@@ -167,7 +202,10 @@ namespace KzScript
 
         private static object LoadPrintTable(string path)
         {
-            return usefulLib.PrnTable.Load(path);
+            var fullPath = Path.GetFullPath(path);
+            if (!Tables.TryGetValue(fullPath, out var table))
+                Tables[fullPath] = table = usefulLib.PrnTable.Load(path);
+            return table;
         }
 
         private static void Print(object value)
