@@ -1,7 +1,9 @@
 // Stand-in for the KZ host's select box (TelnoVik.KZ.Forms): SelectBox, its elements (ISelectBoxElem, SelectBoxElem)
-// and TypeSelectBox. Headless: the elements are printed and kept as they are, i.e. the pre-checked selection is chosen.
+// and TypeSelectBox. Headless: the elements are printed and kept as they are, i.e. the pre-checked selection is chosen,
+// unless the environment variable KZ_SELECT names the elements to check (ids or titles separated by ';').
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace TelnoVik.KZ.Forms
 {
@@ -33,6 +35,13 @@ namespace TelnoVik.KZ.Forms
         public static bool Show(IList<ISelectBoxElem> elements, string title, string subtitle, TypeSelectBox type)
         {
             Console.WriteLine("[Выбор] " + title + (string.IsNullOrEmpty(subtitle) ? "" : " (" + subtitle + ")"));
+            var chosen = Environment.GetEnvironmentVariable("KZ_SELECT");
+            if (!string.IsNullOrWhiteSpace(chosen))
+            {
+                var names = chosen.Split(';').Select(n => n.Trim()).ToList();
+                foreach (var element in elements)
+                    element.IsChecked = names.Contains(element.Id) || names.Contains(element.Title);
+            }
             foreach (var element in elements)
                 Console.WriteLine("  [" + (element.IsChecked ? "x" : " ") + "] " + element.Title +
                                   (string.IsNullOrEmpty(element.Subtitle) ? "" : " - " + element.Subtitle));
