@@ -79,6 +79,7 @@ namespace TelnoVik.KZ.COM.Forms.FSS4
                 {
                     Itog[SumFull] += KMath.Round(Items[i].Sum[j], tr);
                     Itog[InvFull] += KMath.Round(Items[i].Inv[j], tr);
+                    Itog[TaxFull] += KMath.Round(Items[i].Tax[j], tr);
                 }
                 // Mes1..Mes3 pick single months from the 12-month arrays, for example 3, 4 and 5
                 // for one quarter; each must be 0..11.
@@ -88,18 +89,22 @@ namespace TelnoVik.KZ.COM.Forms.FSS4
                 Itog[InvMes1] += KMath.Round(Items[i].Inv[pfss.Mes1], tr);
                 Itog[InvMes2] += KMath.Round(Items[i].Inv[pfss.Mes2], tr);
                 Itog[InvMes3] += KMath.Round(Items[i].Inv[pfss.Mes3], tr);
+                Itog[TaxMes1] += KMath.Round(Items[i].Tax[pfss.Mes1], tr);
+                Itog[TaxMes2] += KMath.Round(Items[i].Tax[pfss.Mes2], tr);
+                Itog[TaxMes3] += KMath.Round(Items[i].Tax[pfss.Mes3], tr);
                 // Neobl and Costs have no monthly split, so they only feed their own columns.
                 Itog[Neobl] += KMath.Round(Items[i].Neobl, tr);
                 Itog[Costs] += KMath.Round(Items[i].Costs, tr);
             }
-            // Budget amounts are added unrounded, and only to the Sum and Inv columns; tax, Neobl
-            // and Costs totals never include them. budj is dereferenced only when Budj is nonzero.
+            // Budget amounts are added unrounded to the Sum, Inv and Tax columns; Neobl and Costs
+            // totals never include them. budj is dereferenced only when Budj is nonzero.
             if (pfss.Budj != 0)
             {
                 for (int j = 0; j < pfss.CountMesPeriod; j++)
                 {
                     Itog[SumFull] += budjet.Sum[j];
                     Itog[InvFull] += budjet.Inv[j];
+                    Itog[TaxFull] += budjet.Tax[j];
                 }
                 Itog[SumMes1] += budjet.Sum[pfss.Mes1];
                 Itog[SumMes2] += budjet.Sum[pfss.Mes2];
@@ -107,6 +112,9 @@ namespace TelnoVik.KZ.COM.Forms.FSS4
                 Itog[InvMes1] += budjet.Inv[pfss.Mes1];
                 Itog[InvMes2] += budjet.Inv[pfss.Mes2];
                 Itog[InvMes3] += budjet.Inv[pfss.Mes3];
+                Itog[TaxMes1] += budjet.Tax[pfss.Mes1];
+                Itog[TaxMes2] += budjet.Tax[pfss.Mes2];
+                Itog[TaxMes3] += budjet.Tax[pfss.Mes3];
             }
         }
 

@@ -177,10 +177,10 @@ namespace TelnoVik.KZ.COM.Forms.FSS4
         {
             IWorksheet worksheet = book.GetWorksheet(5);
             XmlAttributeCollection xmlAttributes = xmlF4Info.Attributes;
-            PutDoubleToExcel(GetAttribute(xmlAttributes.GetNamedItem("M1")), worksheet, "BM31");
-            PutDoubleToExcel(GetAttribute(xmlAttributes.GetNamedItem("M2")), worksheet, "BM33");
-            PutDoubleToExcel(GetAttribute(xmlAttributes.GetNamedItem("M3")), worksheet, "BM34");
-            PutDoubleToExcel(GetAttribute(xmlAttributes.GetNamedItem("M5")), worksheet, "BM36");
+            PutDoubleToExcel(GetAttribute(xmlAttributes.GetNamedItem("M1")), worksheet, "BM33");
+            PutDoubleToExcel(GetAttribute(xmlAttributes.GetNamedItem("M2")), worksheet, "BM35");
+            PutDoubleToExcel(GetAttribute(xmlAttributes.GetNamedItem("M3")), worksheet, "BM36");
+            PutDoubleToExcel(GetAttribute(xmlAttributes.GetNamedItem("M5")), worksheet, "BM38");
         }
 
         private void PrintPlatPor(IWorkbook book, XmlNode xmlF4Info)
