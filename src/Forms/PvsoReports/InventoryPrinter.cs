@@ -53,7 +53,7 @@ namespace TelnoVik.KZ.COM.Forms.PvsoReports
                 // Removes the blank template entry left after the last copy; with no records the
                 // template stays intact.
                 if (row > FirstRow)
-                    worksheet.DeleteRows(row, 16);
+                    worksheet.DeleteRows(row, IncRow);
             }
 
             workbook.Visible = true;

@@ -23,7 +23,7 @@ namespace TelnoVik.KZ.COM.Tests.Reporting
             home.Write("LS/1002/kch.txt", "Combine;Field;Date;Value\n0;Kch02_F;;Петрова\n0;Kch03_I;;Анна\n0;Kch06_DatRogd;;03.09.1991\n");
             home.Write("FSS/Sedo/InsuredPersons.ini", "[1001]\nSnils=112-233-445 95\nAdrReg=г. Екатеринбург\n" +
                                                       "AdrRegGuid=0c5b2444-70a0-4932-980c-b4dc0d3f02b5\nAdrAct=г. Москва\n" +
-                                                      "[1002]\nSnils=123-456-789 00\nAdrReg=г. Пермь\nAdrRegGuid=1c5b2444-70a0-4932-980c-b4dc0d3f02b5\n");
+                                                      "[1002]\nSnils=123-456-789 64\nAdrReg=г. Пермь\nAdrRegGuid=1c5b2444-70a0-4932-980c-b4dc0d3f02b5\n");
             home.Write("refs/typedocs.txt", "Code;Name\n21;Паспорт гражданина РФ\n");
             return home;
         }
