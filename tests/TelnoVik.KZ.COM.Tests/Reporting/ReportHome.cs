@@ -19,8 +19,8 @@ namespace TelnoVik.KZ.COM.Tests.Reporting
                                           "ПИЛФССАВТ=Директор Сидорова М.П.\nПИЛФССТЕЛ=+7 343 1234567\nПИЛФССЭЛП=fss@example.ru\n" +
                                           "АДРПФ=г. Екатеринбург\nТЕЛП=+7 (343) 123-45-67\nДОЛЖ=Директор\nРУКПП=Сидорова М.П.\n");
             home.Write("ls_list.txt", "Id;Tn;Snils;Selected;Filter;Access\nid-1;1001;;0;1;All\nid-2;1002;;0;1;All\n");
-            home.Write("LS/1001/kch.txt", "Combine;Field;Date;Value\n0;Kch02_F;;Иванов\n0;Kch03_I;;Иван\n0;Kch06_DatRogd;;12.05.1980\n");
-            home.Write("LS/1002/kch.txt", "Combine;Field;Date;Value\n0;Kch02_F;;Петрова\n0;Kch03_I;;Анна\n0;Kch06_DatRogd;;03.09.1991\n");
+            home.Write("LS/1001/kch.txt", "Combine;Field;Date;Value\n0;Kch02_F;;Иванов\n0;Kch03_I;;Иван\n0;Kch06_DatRogd;;12.05.1980\n0;Kch05_Pasport;;21|45 08|123456|15.03.2010|ОВД|770-001|\n");
+            home.Write("LS/1002/kch.txt", "Combine;Field;Date;Value\n0;Kch02_F;;Петрова\n0;Kch03_I;;Анна\n0;Kch06_DatRogd;;03.09.1991\n0;Kch05_Pasport;;21|65 12|654321|01.02.2015|УФМС|660-002|\n");
             home.Write("FSS/Sedo/InsuredPersons.ini", "[1001]\nSnils=112-233-445 95\nAdrReg=г. Екатеринбург\n" +
                                                       "AdrRegGuid=0c5b2444-70a0-4932-980c-b4dc0d3f02b5\nAdrAct=г. Москва\n" +
                                                       "[1002]\nSnils=123-456-789 64\nAdrReg=г. Пермь\nAdrRegGuid=1c5b2444-70a0-4932-980c-b4dc0d3f02b5\n");
