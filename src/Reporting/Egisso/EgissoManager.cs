@@ -261,14 +261,13 @@ namespace TelnoVik.KZ.COM.Reporting.Egisso
                         var recordIdx = 0;
                         foreach (IKTableRecord tableRecord in ktable)
                         {
-                            // The skip happens before recordIdx is bumped, so IsRecordMarked sees
-                            // a counter that only grows on exported records, not the table
-                            // position.
-                            if (hasMarkedRecords && !prnTable.IsRecordMarked(recordIdx))
+                            // recordIdx counts every record, so IsRecordMarked gets the table
+                            // position and the error text the 1-based row number.
+                            ++recordIdx;
+                            if (hasMarkedRecords && !prnTable.IsRecordMarked(recordIdx - 1))
                             {
                                 continue;
                             }
-                            ++recordIdx;
                             // Increment returns true when the user cancels; the export then stops
                             // with a cancel result.
                             if (progress.Increment())
