@@ -32,7 +32,7 @@ namespace TelnoVik.KZ.Reporting.Ndfl2
                 throw new InvalidDataException("Файл \"" + xmlName + "\" не является файлом 2-НДФЛ");
 
             var perPart = MaxSheets > 0 ? MaxSheets : int.MaxValue;
-            var partCount = (file.Documents.Count + perPart - 1) / perPart;
+            var partCount = file.Documents.Count == 0 ? 0 : (file.Documents.Count - 1) / perPart + 1;
             var baseName = Path.Combine(Path.GetDirectoryName(Path.GetFullPath(xmlName)), Path.GetFileNameWithoutExtension(xmlName));
             for (var part = 0; part < partCount; part++)
             {
