@@ -13,13 +13,21 @@ namespace KzScript
     /// Does what a KZ script does with the add-in: creates a COM-visible class of TelnoVik.KZ.COM.dll by its ProgId
     /// (the ProgId attribute, else the full type name) with its parameterless constructor, as COM activation does,
     /// then makes late-bound calls by name, each on the result of the previous one, and prints what the last returns.
-    /// Usage: KzScript ProgId Member [args...] [/ Member [args...]]... [// [@N] Member [args...] [/ ...]]...
-    /// An argument is converted to the parameter's type; "@table:path" passes the host's print table loaded from a file.
-    /// "//" starts a new chain, as a script's next statement: from the created object again, or, when its first word is
-    /// "@N", from what chain N (counted from 1) returned; an argument "@N" passes what chain N returned.
+    /// Usage: KzScript ProgId Member [args...] [/ Member [args...]]...
+    /// An argument is converted to the parameter's type; "@table:path" passes the host's print table loaded from a file
+    /// (once a run: the same path gives the same table). As a script keeps its objects in variables: a call to a void
+    /// method goes on with the same object; the call "=name" keeps the current object under name, "$name" as an argument
+    /// passes it, and a call starting with "$name" or "@table:path" goes on with that object (its member may follow).
+    /// Public fields are read and set like properties.
     /// </summary>
     internal static class Program
     {
+        /// <summary>The objects kept by "=name" (the script's variables).</summary>
+        private static readonly Dictionary<string, object> Kept = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
+
+        /// <summary>The print tables loaded in this run, by full path.</summary>
+        private static readonly Dictionary<string, object> Tables = new Dictionary<string, object>(StringComparer.Ordinal);
+
         private static int Main(string[] args)
         {
             if (args.Length < 2)
@@ -29,19 +37,22 @@ namespace KzScript
             }
             try
             {
-                var created = Activate(args[0]);
-                object target = null;
-                foreach (var chain in SplitCalls(args.Skip(1).ToList(), "//"))
+                object target = Activate(args[0]);
+                foreach (var call in SplitCalls(args.Skip(1).ToList()))
                 {
-                    target = created;
-                    if (ChainResult(chain[0]) is int start)
+                    if (call.Count == 1 && call[0].StartsWith("="))
                     {
-                        target = Results[start];
-                        chain.RemoveAt(0);
+                        Kept[call[0].Substring(1)] = target;
+                        continue;
                     }
-                    foreach (var call in SplitCalls(chain, "/"))
-                        target = Invoke(target, call[0], call.Skip(1).ToArray());
-                    Results.Add(target);
+                    if (call[0].StartsWith("$") || call[0].StartsWith("@table:"))
+                    {
+                        target = Convert(call[0], typeof(object));
+                        call.RemoveAt(0);
+                        if (call.Count == 0)
+                            continue;
+                    }
+                    target = Invoke(target, call[0], call.Skip(1).ToArray());
                 }
                 Print(target);
                 return 0;
@@ -82,21 +93,12 @@ namespace KzScript
             }
         }
 
-        /// <summary>What each finished chain returned, in order.</summary>
-        private static readonly List<object> Results = new List<object>();
-
-        /// <summary>The index into Results that "@N" names, else null.</summary>
-        private static int? ChainResult(string arg)
-        {
-            return arg.StartsWith("@") && int.TryParse(arg.Substring(1), out var n) && n >= 1 && n <= Results.Count ? n - 1 : (int?)null;
-        }
-
-        private static IEnumerable<List<string>> SplitCalls(List<string> args, string separator)
+        private static IEnumerable<List<string>> SplitCalls(List<string> args)
         {
             var call = new List<string>();
             foreach (var arg in args)
             {
-                if (arg == separator)
+                if (arg == "/")
                 {
                     if (call.Count > 0)
                         yield return call;
@@ -124,7 +126,8 @@ namespace KzScript
                 var required = parameters.Count(p => !p.IsOptional && !IsParams(p));
                 if (args.Length < required || (args.Length > parameters.Length && !parameters.Any(IsParams)))
                     continue;
-                return method.Invoke(target, BindArguments(parameters, args));
+                var result = method.Invoke(target, BindArguments(parameters, args));
+                return method.ReturnType == typeof(void) ? target : result;
             }
             var property = type.GetProperty(name, flags);
             if (property != null)
@@ -132,6 +135,14 @@ namespace KzScript
                 if (args.Length == 0)
                     return property.GetValue(target);
                 property.SetValue(target, Convert(args[0], property.PropertyType));
+                return target;
+            }
+            var field = type.GetField(name, flags);
+            if (field != null)
+            {
+                if (args.Length == 0)
+                    return field.GetValue(target);
+                field.SetValue(target, Convert(args[0], field.FieldType));
                 return target;
             }
             throw new MissingMemberException(type.FullName, name);
@@ -167,10 +178,10 @@ namespace KzScript
         /// </summary>
         private static object Convert(string arg, Type type)
         {
-            if (ChainResult(arg) is int result)
-                return Results[result];
             if (arg.StartsWith("@table:"))
                 return LoadPrintTable(arg.Substring("@table:".Length));
+            if (arg.StartsWith("$") && Kept.TryGetValue(arg.Substring(1), out var kept))
+                return kept;
             if (type == typeof(string))
                 return arg;
             var underlying = Nullable.GetUnderlyingType(type) ?? type;
@@ -191,7 +202,10 @@ namespace KzScript
 
         private static object LoadPrintTable(string path)
         {
-            return usefulLib.PrnTable.Load(path);
+            var fullPath = Path.GetFullPath(path);
+            if (!Tables.TryGetValue(fullPath, out var table))
+                Tables[fullPath] = table = usefulLib.PrnTable.Load(path);
+            return table;
         }
 
         private static void Print(object value)
