@@ -14,7 +14,10 @@ namespace KzScript
     /// (the ProgId attribute, else the full type name) with its parameterless constructor, as COM activation does,
     /// then makes late-bound calls by name, each on the result of the previous one, and prints what the last returns.
     /// Usage: KzScript ProgId Member [args...] [/ Member [args...]]...
-    /// An argument is converted to the parameter's type; "@table:path" passes the host's print table loaded from a file.
+    /// An argument is converted to the parameter's type; "@table:path" passes the host's print table loaded from a file,
+    /// "@map:key=value,key=value" the host's map of values (IMapVariant). A call that returns nothing leaves the object
+    /// for the next call, as a script calls one object again; "@ls Tn" is the host's part of opening a person: it reads
+    /// the account with that personnel number, which is then the current one for the calls after it.
     /// </summary>
     internal static class Program
     {
@@ -28,9 +31,20 @@ namespace KzScript
             try
             {
                 object target = Activate(args[0]);
+                var returned = true;
                 foreach (var call in SplitCalls(args.Skip(1).ToList()))
-                    target = Invoke(target, call[0], call.Skip(1).ToArray());
-                Print(target);
+                {
+                    if (call[0] == "@ls")
+                    {
+                        OpenAccount(int.Parse(call[1], CultureInfo.InvariantCulture));
+                        continue;
+                    }
+                    var result = Invoke(target, call[0], call.Skip(1).ToArray(), out returned);
+                    if (returned)
+                        target = result;
+                }
+                if (returned)
+                    Print(target);
                 return 0;
             }
             catch (TargetInvocationException ex)
@@ -87,8 +101,19 @@ namespace KzScript
                 yield return call;
         }
 
-        private static object Invoke(object target, string name, string[] args)
+        private static IDisposable _account;
+
+        /// <summary>The host reads the account (the one read and open is the current one); the previous one is closed.</summary>
+        private static void OpenAccount(int tn)
         {
+            var list = new TelnoVik.KZ.KZApp(true).GetService<TelnoVik.KZ.Core.ILsList>();
+            _account?.Dispose();
+            _account = list.ReadLS(list.IdFromTn(tn)) ?? throw new ArgumentException("Нет лицевого счета с ТН " + tn);
+        }
+
+        private static object Invoke(object target, string name, string[] args, out bool returned)
+        {
+            returned = true;
             if (target == null)
                 throw new NullReferenceException("Вызов " + name + " у пустого объекта");
             var type = target.GetType();
@@ -97,6 +122,7 @@ namespace KzScript
             foreach (var method in methods.OrderBy(m => m.GetParameters().Length))
             {
                 var parameters = method.GetParameters();
+                returned = method.ReturnType != typeof(void);
                 if (parameters.Length == 1 && parameters[0].ParameterType == typeof(string[]) && !(args.Length == 1 && args[0].StartsWith("@")))
                     return method.Invoke(target, new object[] { args });
                 var required = parameters.Count(p => !p.IsOptional && !IsParams(p));
@@ -104,6 +130,7 @@ namespace KzScript
                     continue;
                 return method.Invoke(target, BindArguments(parameters, args));
             }
+            returned = true;
             var property = type.GetProperty(name, flags);
             if (property != null)
             {
@@ -147,6 +174,8 @@ namespace KzScript
         {
             if (arg.StartsWith("@table:"))
                 return LoadPrintTable(arg.Substring("@table:".Length));
+            if (arg.StartsWith("@map:"))
+                return LoadMap(arg.Substring("@map:".Length));
             if (type == typeof(string))
                 return arg;
             var underlying = Nullable.GetUnderlyingType(type) ?? type;
@@ -168,6 +197,25 @@ namespace KzScript
         private static object LoadPrintTable(string path)
         {
             return usefulLib.PrnTable.Load(path);
+        }
+
+        /// <summary>The host's map: values that read as whole numbers are ints, true/false booleans, the rest strings.</summary>
+        private static object LoadMap(string pairs)
+        {
+            var map = new usefulLib.MapVariant();
+            foreach (var pair in pairs.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                var at = pair.IndexOf('=');
+                var key = at < 0 ? pair : pair.Substring(0, at);
+                var text = at < 0 ? "" : pair.Substring(at + 1);
+                object value = text;
+                if (int.TryParse(text, NumberStyles.Integer, CultureInfo.InvariantCulture, out var i))
+                    value = i;
+                else if (bool.TryParse(text, out var flag))
+                    value = flag;
+                map.Add(key, value);
+            }
+            return map;
         }
 
         private static void Print(object value)

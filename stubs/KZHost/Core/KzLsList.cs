@@ -15,6 +15,17 @@ namespace TelnoVik.KZ.Core
         private readonly IKZ _kz;
         private LsData _global;
 
+        /// <summary>
+        /// The account read last by ReadLS and not yet disposed of: as in the host, reading an account makes it the
+        /// current one (GetGlobalLSData, the scripts' person) until it is closed. One for the process, like the host's.
+        /// </summary>
+        private static LsData _read;
+
+        private static LsData OpenRead => _read != null && _read.Root == KzHome.Root ? _read : null;
+
+        /// <summary>The personnel number of the current account: the one read (ReadLS) and open, else [system] CurrentTn.</summary>
+        internal static int CurrentTn => OpenRead?.Tn ?? ParseInt(new KzOptions().Get("CurrentTn", "system"));
+
         public KzLsList(IKZ kz)
         {
             _kz = kz;
@@ -83,16 +94,25 @@ namespace TelnoVik.KZ.Core
             return Full.FirstOrDefault(e => e.Id == id)?.Tn ?? 0;
         }
 
-        /// <summary>The account whose personnel number is [system] CurrentTn in options.ini.</summary>
+        /// <summary>The account read by ReadLS and still open, else the one whose personnel number is [system] CurrentTn in options.ini.</summary>
         public ILSData GetGlobalLSData()
         {
+            if (OpenRead != null)
+                return OpenRead;
             var tn = ParseInt(Options.Get("CurrentTn", "system"));
-            if (_global != null && _global.Tn == tn)
+            if (_global != null && _global.Tn == tn && _global.Root == KzHome.Root)
                 return _global;
             var entry = AllEntries().FirstOrDefault(e => e.Tn == tn);
             if (tn == 0 || entry == null)
                 throw new InvalidOperationException("Нет открытого лицевого счета ([system] CurrentTn в options.ini)");
             return _global = new LsData(this, entry.Tn);
+        }
+
+        /// <summary>An account read by ReadLS is closed: the one current before it is current again.</summary>
+        internal static void Close(LsData ls)
+        {
+            if (ReferenceEquals(_read, ls))
+                _read = ls.Previous;
         }
 
         public ILS ReadLS(PersonId id, LSReadFlags flags = LSReadFlags.None)
@@ -108,7 +128,8 @@ namespace TelnoVik.KZ.Core
             }
             try
             {
-                return new LsData(this, entry.Tn);
+                var ls = new LsData(this, entry.Tn) { Previous = _read };
+                return _read = ls;
             }
             catch (Exception) when (flags.HasFlag(LSReadFlags.NoErrorForDb))
             {
@@ -137,6 +158,12 @@ namespace TelnoVik.KZ.Core
         }
 
         public int Tn { get; }
+
+        /// <summary>The KZ_HOME folder the account was read from.</summary>
+        internal string Root { get; } = KzHome.Root;
+
+        /// <summary>The account that was current before ReadLS read this one; current again when this one is disposed of.</summary>
+        internal LsData Previous { get; set; }
 
         internal IOptions Options => _list.Options;
         internal IReferences References => _list.References;
@@ -173,6 +200,7 @@ namespace TelnoVik.KZ.Core
 
         public void Dispose()
         {
+            KzLsList.Close(this);
         }
     }
 

@@ -2,7 +2,8 @@
 // every Evaluate and Call from the answers file KZ_HOME/scripts.xml. Evaluate looks the answer up under each
 // identifier of the source, in the order they appear (string literals skipped), and takes the first that has one;
 // Call looks it up under the function's name. An answer may be limited to some arguments (attribute args, the
-// arguments' values joined by ','); an answer without args serves any arguments. Without an answer the result is null.
+// arguments' values joined by ','); an answer without args serves any arguments; an answer with tn only while the
+// account with that personnel number is the current one. Without an answer the result is null.
 // See stubs/README.lib.md for the file format.
 using System;
 using System.Collections.Generic;
@@ -12,6 +13,7 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using System.Xml.Linq;
 using TelnoVik.KZ;
+using TelnoVik.KZ.Core;
 using usefulLib;
 
 namespace XMachineLib
@@ -21,6 +23,7 @@ namespace XMachineLib
         private static readonly Regex Identifier = new Regex(@"""(?:\\.|[^""\\])*""|'(?:\\.|[^'\\])*'|[A-Za-z_А-Яа-яЁё][A-Za-z0-9_А-Яа-яЁё]*");
         private readonly HashSet<string> _modules = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
         private List<XElement> _answers;
+        private string _answersStamp;
 
         public XMachineClass()
         {
@@ -63,7 +66,11 @@ namespace XMachineLib
 
         private bool TryAnswer(string name, object[] args, out object answer)
         {
-            var candidates = Answers.Where(a => string.Equals((string)a.Attribute("name"), name, StringComparison.OrdinalIgnoreCase)).ToList();
+            // An answer with tn serves only while that account is the current one (the host's script reads the current person).
+            var tn = new Lazy<string>(() => KzLsList.CurrentTn.ToString(CultureInfo.InvariantCulture));
+            var candidates = Answers.Where(a => string.Equals((string)a.Attribute("name"), name, StringComparison.OrdinalIgnoreCase)
+                                                && (a.Attribute("tn") == null || ((string)a.Attribute("tn")).Trim() == tn.Value))
+                .OrderBy(a => a.Attribute("tn") == null).ToList();
             var key = NormalizeArgs(FormatArgs(args, ""));
             var chosen = candidates.FirstOrDefault(a => a.Attribute("args") != null && NormalizeArgs((string)a.Attribute("args")) == key)
                          ?? candidates.FirstOrDefault(a => a.Attribute("args") == null);
@@ -75,9 +82,11 @@ namespace XMachineLib
         {
             get
             {
-                if (_answers == null)
+                var file = AnswersFileName;
+                var stamp = file + "|" + (File.Exists(file) ? File.GetLastWriteTimeUtc(file).Ticks.ToString(CultureInfo.InvariantCulture) : "");
+                if (_answers == null || stamp != _answersStamp)
                 {
-                    var file = AnswersFileName;
+                    _answersStamp = stamp;
                     _answers = File.Exists(file)
                         ? XDocument.Load(file, LoadOptions.PreserveWhitespace).Root?.Elements("answer").ToList() ?? new List<XElement>()
                         : new List<XElement>();
