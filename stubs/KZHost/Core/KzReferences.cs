@@ -103,14 +103,22 @@ namespace TelnoVik.KZ.Core
 
     internal class KzEnterpriseList : Reference<int, IEnterprise>, IEnterpriseList
     {
-        public KzEnterpriseList(IKZ kz) : base(Load())
+        private readonly IKZ _kz;
+
+        public KzEnterpriseList(IKZ kz) : base(Load)
         {
-            var baseId = KzLsList.ParseInt(kz.GetService<IOptions>().Get("BaseEnterprise", "system"));
-            BaseId = baseId != 0 || Count == 0 ? baseId : Keys.Min();
+            _kz = kz;
         }
 
         /// <summary>[system] BaseEnterprise in options.ini; the smallest id when not set.</summary>
-        public int BaseId { get; }
+        public int BaseId
+        {
+            get
+            {
+                var baseId = KzLsList.ParseInt(_kz.GetService<IOptions>().Get("BaseEnterprise", "system"));
+                return baseId != 0 || Count == 0 ? baseId : Keys.Min();
+            }
+        }
 
         internal static string FilePath => KzHome.PathOf("enterprises.ini");
 

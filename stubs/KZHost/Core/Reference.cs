@@ -8,12 +8,21 @@ namespace TelnoVik.KZ.Core
 {
     internal class Reference<TKey, TValue> : IReference<TKey, TValue>, IDictionary<TKey, TValue>
     {
-        private readonly Dictionary<TKey, TValue> _items;
+        private readonly Dictionary<TKey, TValue> _fixed;
+        private readonly Func<Dictionary<TKey, TValue>> _read;
 
         public Reference(Dictionary<TKey, TValue> items)
         {
-            _items = items;
+            _fixed = items;
         }
+
+        /// <summary>A reference over a file: its items are read afresh on each use.</summary>
+        public Reference(Func<Dictionary<TKey, TValue>> read)
+        {
+            _read = read;
+        }
+
+        private Dictionary<TKey, TValue> _items => _read?.Invoke() ?? _fixed;
 
         public TValue this[TKey key]
         {
