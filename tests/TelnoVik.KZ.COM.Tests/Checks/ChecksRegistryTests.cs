@@ -99,5 +99,24 @@ namespace TelnoVik.KZ.COM.Tests.Checks
                     List(slip, "accrualList", "accrual"), List(slip, "deductionList", "deduction"), List(slip, "paymentList", "payment"))));
             }
         }
+
+        /// <summary>GenerateFiles pages the items by OneFileChecksCount and ends only with a positive count: the dialog lets no other through.</summary>
+        [Theory]
+        [InlineData("400", "")]
+        [InlineData("0", "Значение должно быть больше нуля")]
+        [InlineData("сто", "Не удалось определить значение")]
+        public void TheDialogAcceptsOnlyAPositiveNumberOfSlipsAFile(string count, string error)
+        {
+            using (var home = new CheckHome())
+            {
+                home.Write("user.cfg", $"[ChecksRegistry]\nDestDirectory={home.Root}\nOneFileChecksCount={count}\n");
+                var kz = new KZApp(false);
+                var options = new ChecksRegistryDialogVm(kz.GetService<IOptions>(), kz.GetService<ILsList>(), kz.GetService<IScriptService>().GetXMachine());
+                options.LoadSettings();
+
+                Assert.Equal(error, options.Error ?? "");
+                Assert.Equal(error.Length == 0, options.ButtonOkIsEnabled);
+            }
+        }
     }
 }
