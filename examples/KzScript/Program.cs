@@ -18,7 +18,9 @@ namespace KzScript
     /// (once a run: the same path gives the same table). As a script keeps its objects in variables: a call to a void
     /// method goes on with the same object; the call "=name" keeps the current object under name, "$name" as an argument
     /// passes it, and a call starting with "$name" or "@table:path" goes on with that object (its member may follow).
-    /// Public fields are read and set like properties.
+    /// Public fields are read and set like properties. "@map:key=value,key=value" passes the host's map of values
+    /// (IMapVariant); the call "@ls Tn" is the host's part of opening a person: it reads the account with that personnel
+    /// number, which is then the current one for the calls after it.
     /// </summary>
     internal static class Program
     {
@@ -40,6 +42,11 @@ namespace KzScript
                 object target = Activate(args[0]);
                 foreach (var call in SplitCalls(args.Skip(1).ToList()))
                 {
+                    if (call[0] == "@ls")
+                    {
+                        OpenAccount(int.Parse(call[1], CultureInfo.InvariantCulture));
+                        continue;
+                    }
                     if (call.Count == 1 && call[0].StartsWith("="))
                     {
                         Kept[call[0].Substring(1)] = target;
@@ -180,6 +187,8 @@ namespace KzScript
         {
             if (arg.StartsWith("@table:"))
                 return LoadPrintTable(arg.Substring("@table:".Length));
+            if (arg.StartsWith("@map:"))
+                return LoadMap(arg.Substring("@map:".Length));
             if (arg.StartsWith("$") && Kept.TryGetValue(arg.Substring(1), out var kept))
                 return kept;
             if (type == typeof(string))
@@ -206,6 +215,35 @@ namespace KzScript
             if (!Tables.TryGetValue(fullPath, out var table))
                 Tables[fullPath] = table = usefulLib.PrnTable.Load(path);
             return table;
+        }
+
+        /// <summary>The host's map: values that read as whole numbers are ints, true/false booleans, the rest strings.</summary>
+        private static object LoadMap(string pairs)
+        {
+            var map = new usefulLib.MapVariant();
+            foreach (var pair in pairs.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                var at = pair.IndexOf('=');
+                var key = at < 0 ? pair : pair.Substring(0, at);
+                var text = at < 0 ? "" : pair.Substring(at + 1);
+                object value = text;
+                if (int.TryParse(text, NumberStyles.Integer, CultureInfo.InvariantCulture, out var i))
+                    value = i;
+                else if (bool.TryParse(text, out var flag))
+                    value = flag;
+                map.Add(key, value);
+            }
+            return map;
+        }
+
+        private static IDisposable _account;
+
+        /// <summary>The host reads the account (the one read and open is the current one); the previous one is closed.</summary>
+        private static void OpenAccount(int tn)
+        {
+            var list = new TelnoVik.KZ.KZApp(true).GetService<TelnoVik.KZ.Core.ILsList>();
+            _account?.Dispose();
+            _account = list.ReadLS(list.IdFromTn(tn)) ?? throw new ArgumentException("Нет лицевого счета с ТН " + tn);
         }
 
         private static void Print(object value)
