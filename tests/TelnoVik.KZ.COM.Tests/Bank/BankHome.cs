@@ -20,13 +20,13 @@ namespace TelnoVik.KZ.COM.Tests.Bank
     {
         private readonly TestKzHome _home = new TestKzHome();
 
-        public BankHome(string options = "")
+        public BankHome(string options = "", string enterprise = "")
         {
             TransferFile = _home.PathOf("transfer.dat");
             _home.Write("options.ini", "[system]\nCurrentDate=15.01.2025\nSystemMonth=421\nBaseEnterprise=1\n" +
                                        "[transfer]\nNameFile=" + TransferFile + "\n" + options);
             _home.Write("enterprises.ini", "[1]\nИМЯП=ООО \"Ромашка\"\nИНН=6658000001\nРСЧ=40702810900000000001\nБИК=046577001\n" +
-                                           "РУКП=Петров П.П.\nГЛБУХ=Сидорова С.С.\n");
+                                           "РУКП=Петров П.П.\nГЛБУХ=Сидорова С.С.\n" + enterprise);
             var mainManager = new BankMainManager(new KZApp(true));
             Common = (ManagersCommon)typeof(BankMainManager).GetField("_managersCommon", BindingFlags.NonPublic | BindingFlags.Instance)
                                                            .GetValue(mainManager);

@@ -42,7 +42,7 @@ namespace TelnoVik.KZ.COM.Bank.RosSelHoz.TransferSumm
                 new XAttribute(ns + "noNamespaceSchemaLocation", "Wages.xsd"),
                 new XAttribute("ДатаФормирования", DateTimeHelpers.ToKDate(DialogOptions.SelectedDate).ToString("yyyy-MM-dd")),
                 new XAttribute("НомерДоговора", GlobalOptions.СontractNumber),
-                new XAttribute("НаименованиеОрганизации", GlobalOptions.СontractNumber),
+                new XAttribute("НаименованиеОрганизации", GlobalOptions.OrganizationName),
                 new XAttribute("ИНН", GlobalOptions.OrganizationInn),
                 new XAttribute("РасчетныйСчетОрганизации", GlobalOptions.OrganizationAccount),
                 new XAttribute("БИК", GlobalOptions.OrganizationBik),
