@@ -55,13 +55,13 @@ namespace TelnoVik.KZ.COM.Bank.Ubrir.TransferSumm
             // writing.
             var persons2 = persons as IList<UbrirTransferSummPersonData> ?? persons.ToList();
 
-            // Every row is cast to the penalty-info type, so CSV throws InvalidCastException if
-            // any record was read without IncomeType or PenaltySum.
+            // The writer's columns are those of the penalty-info type; a record read without
+            // IncomeType or PenaltySum is copied into it (its penalty sum is 0).
             using (var csv = new UbrirTxtWriter<UbrirTransferSummPersonDataWithPenaltyInfo>(path, true, Encoding.GetEncoding(1251), ';'))
             {
                 csv.Write(GenerateHeadCsv());
                 foreach (var person in persons2)
-                    csv.WriteOnePerson((UbrirTransferSummPersonDataWithPenaltyInfo)person);
+                    csv.WriteOnePerson(person as UbrirTransferSummPersonDataWithPenaltyInfo ?? new UbrirTransferSummPersonDataWithPenaltyInfo { Npp = person.Npp, CardNumber = person.CardNumber, Fio = person.Fio, Summ = person.Summ });
             }
         }
 
