@@ -4,7 +4,6 @@
 // e.g. "21|45 08|123456|15.03.2010|ОВД района Арбат г. Москвы|770-001|"; dates as dd.MM.yyyy, missing parts empty.
 using System;
 using System.Globalization;
-using Microsoft.CSharp.RuntimeBinder;
 using TelnoVik.KZ.Core;
 
 namespace TelnoVik.KZ.Common
@@ -60,17 +59,7 @@ namespace TelnoVik.KZ.Common
             {
                 if (_references == null || TypeDoc == 0)
                     return "";
-                try
-                {
-                    dynamic typeDocs = ((dynamic)_references).TypeDocs;
-                    string name;
-                    if (typeDocs.TryGetValue(TypeDoc.ToString("00"), out name) || typeDocs.TryGetValue(TypeDoc.ToString(), out name))
-                        return name ?? "";
-                }
-                catch (RuntimeBinderException)
-                {
-                }
-                return "";
+                return _references.TypeDocs.TryGetValue(TypeDoc, out var name) ? name ?? "" : "";
             }
         }
 
