@@ -208,14 +208,7 @@ namespace TelnoVik.KZ.COM.Tests.Bank
                 var bankCommon = new BankCommon(home.Table("Order;C_FIO;BANKCARD;FIO;DATE;NOMPASP\n"), 152, "1");
                 Assert.Equal(DialogType.ImportCard, bankCommon.DialogType);
                 var tableManager = new Ic.TinkoffImportCardTableManager(bankCommon.Table, new KeysHelper(), bankCommon.MainId);
-                var reply = home.Write("reply.xml",
-                    "<?xml version=\"1.0\" encoding=\"windows-1251\"?>\n<СчетаПК><РезультатОткрытияСчетов>" +
-                    "<Сотрудник Нпп=\"1\"><Фамилия>Иванов</Фамилия><Имя>Иван</Имя><Отчество>Иванович</Отчество>" +
-                    "<УдостоверениеЛичности><Серия>6508</Серия><Номер>123456</Номер></УдостоверениеЛичности>" +
-                    "<ЛицевойСчет>5213000011112222</ЛицевойСчет><ТабельныйНомер>1001</ТабельныйНомер><Результат>счетОткрыт</Результат></Сотрудник>" +
-                    "<Сотрудник Нпп=\"2\"><Фамилия>Петров</Фамилия><Имя>Пётр</Имя><Результат>отказ</Результат></Сотрудник>" +
-                    "<Сотрудник Нпп=\"3\"><Фамилия>Петрова</Фамилия><Имя>Анна</Имя><ЛицевойСчет>5213000033334444</ЛицевойСчет><ТабельныйНомер>1002</ТабельныйНомер>" +
-                    "<Результат>счетОткрыт</Результат></Сотрудник></РезультатОткрытияСчетов></СчетаПК>", Encoding.GetEncoding(1251));
+                var reply = OpenAccountsReply(home, null);
                 var businessManager = new Ic.TinkoffImportCardBusinessManager(bankCommon, home.Common, Global(),
                     new Ic.TinkoffImportCardDialogOptions { FilePath = reply, AbsMonth = 421 }, new References());
 
@@ -227,12 +220,27 @@ namespace TelnoVik.KZ.COM.Tests.Bank
                 Assert.Equal(new[]
                 {
                     "Order;C_FIO;BANKCARD;FIO;DATE;NOMPASP",
-                    ";1001;5213000011112222;Иванов Иван Иванович;01.01.2025;6508123456",
-                    ";1002;5213000033334444;Петрова Анна;01.01.2025;"
+                    ";1001;40817810000000000001;Иванов Иван Иванович;01.01.2025;65 08123456",
+                    ";0;40817810000000000002;Петрова Анна;01.01.2025;"
                 }, BankHome.Lines(home.PathOf("table.txt"), Encoding.UTF8));
                 // A reply in the 1C namespace is not this bank's: nothing is read from it.
                 Assert.Null(BankHome.Call(businessManager, "GetFileData", home.Write("other.xml", "<СчетаПК xmlns=\"" + Ns.NamespaceName + "\"/>")));
             }
+        }
+
+        /// <summary>A bank's reply on the opened accounts (1C СчетаПК, in the namespace given): two of three opened.</summary>
+        internal static string OpenAccountsReply(BankHome home, string xmlns)
+        {
+            string Person(int npp, string fio, string passport, string account, string tn, string result) =>
+                $"<Сотрудник Нпп=\"{npp}\">" + string.Concat(fio.Split(' ').Zip(new[] { "Фамилия", "Имя", "Отчество" }, (v, n) => $"<{n}>{v}</{n}>")) + passport +
+                $"<ЛицевойСчет>{account}</ЛицевойСчет>{tn}<Результат>{result}</Результат></Сотрудник>";
+            return home.Write("reply.xml", "<?xml version=\"1.0\" encoding=\"windows-1251\"?>\n<СчетаПК" + (xmlns == null ? "" : $" xmlns=\"{xmlns}\"") +
+                                           "><РезультатОткрытияСчетов>" +
+                                           Person(1, "Иванов Иван Иванович", "<УдостоверениеЛичности><Серия>65 08</Серия><Номер>123456</Номер></УдостоверениеЛичности>",
+                                                  "40817810000000000001", "<ТабельныйНомер>1001</ТабельныйНомер>", "счетОткрыт") +
+                                           Person(2, "Петров Пётр", "", "", "", "ошибка") +
+                                           Person(3, "Петрова Анна", "", "40817810000000000002", "", "счетОткрыт") +
+                                           "</РезультатОткрытияСчетов></СчетаПК>", Encoding.GetEncoding(1251));
         }
     }
 }

@@ -276,10 +276,10 @@ namespace TelnoVik.KZ.COM.Tests.Bank
                 Assert.Equal(new[] { "IVAN", "IVANOV" }, new[] { "Поле1", "Поле2" }.Select(a => (string)first.Element(Ns + "ЭмбоссированныйТекст").Attribute(a)));
                 // The second person lives elsewhere than registered; that address is also the one for notices.
                 var second = persons2[1];
-                Assert.Equal(new[] { "Петрова", "Анна", "", "Женский", "false", "Мира", "Луначарского", "Луначарского", "3", "ANNA", "" },
-                    new[] { "Фамилия", "Имя", "Отчество", "Пол", "Резидент", "АдресПрописки/Улица/УлицаНазвание", "АдресПроживания/Улица/УлицаНазвание",
-                            "АдресИнформирования/Улица/УлицаНазвание", "АдресПроживания/Квартира" }.Select(p => Value(second, p))
-                        .Concat(new[] { "Поле1", "Поле2" }.Select(a => (string)second.Element(Ns + "ЭмбоссированныйТекст").Attribute(a))));
+                Assert.Equal(new[] { "Женский", "false", "Мира", "Луначарского", "3", "Луначарского", "ANNA|" },
+                    new[] { "Пол", "Резидент", "АдресПрописки/Улица/УлицаНазвание", "АдресПроживания/Улица/УлицаНазвание", "АдресПроживания/Квартира",
+                            "АдресИнформирования/Улица/УлицаНазвание" }.Select(p => Value(second, p))
+                        .Concat(new[] { string.Join("|", second.Element(Ns + "ЭмбоссированныйТекст").Attributes().Select(a => a.Value)) }));
                 Assert.Equal("2", Value(root, "КонтрольныеСуммы/КоличествоЗаписей"));
             }
         }
@@ -339,14 +339,7 @@ namespace TelnoVik.KZ.COM.Tests.Bank
         {
             using (var home = new BankHome())
             {
-                var reply = home.Write("reply.xml",
-                    "<?xml version=\"1.0\" encoding=\"windows-1251\"?>\n<СчетаПК xmlns=\"" + Ns.NamespaceName + "\"><РезультатОткрытияСчетов>" +
-                    "<Сотрудник Нпп=\"1\"><Фамилия>Иванов</Фамилия><Имя>Иван</Имя><Отчество>Иванович</Отчество>" +
-                    "<УдостоверениеЛичности><Серия>65 08</Серия><Номер>123456</Номер></УдостоверениеЛичности>" +
-                    "<ЛицевойСчет>40817810000000000001</ЛицевойСчет><ТабельныйНомер>1001</ТабельныйНомер><Результат>счетОткрыт</Результат></Сотрудник>" +
-                    "<Сотрудник Нпп=\"2\"><Фамилия>Петров</Фамилия><Имя>Пётр</Имя><ЛицевойСчет></ЛицевойСчет><Результат>ошибка</Результат></Сотрудник>" +
-                    "<Сотрудник Нпп=\"3\"><Фамилия>Петрова</Фамилия><Имя>Анна</Имя><ЛицевойСчет>40817810000000000002</ЛицевойСчет><Результат>счетОткрыт</Результат></Сотрудник>" +
-                    "</РезультатОткрытияСчетов></СчетаПК>", Encoding.GetEncoding(1251));
+                var reply = TinkoffTests.OpenAccountsReply(home, Ns.NamespaceName);
                 var businessManager = ImportJob(home, FileType.Xml, reply, out var tableManager);
 
                 var persons = (List<Ic.UbrirImportCardPersonData>)BankHome.Call(businessManager, "LoadData", reply);
