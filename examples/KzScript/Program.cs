@@ -15,9 +15,13 @@ namespace KzScript
     /// then makes late-bound calls by name, each on the result of the previous one, and prints what the last returns.
     /// Usage: KzScript ProgId Member [args...] [/ Member [args...]]...
     /// An argument is converted to the parameter's type; "@table:path" passes the host's print table loaded from a file.
+    /// As a script keeps objects in variables: a call "=name" keeps the current result under the name, a call
+    /// "@var:name" goes on with the object kept under it, and an argument "@var:name" passes that object.
     /// </summary>
     internal static class Program
     {
+        private static readonly Dictionary<string, object> Variables = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
+
         private static int Main(string[] args)
         {
             if (args.Length < 2)
@@ -29,7 +33,14 @@ namespace KzScript
             {
                 object target = Activate(args[0]);
                 foreach (var call in SplitCalls(args.Skip(1).ToList()))
-                    target = Invoke(target, call[0], call.Skip(1).ToArray());
+                {
+                    if (call.Count == 1 && call[0].StartsWith("="))
+                        Variables[call[0].Substring(1)] = target;
+                    else if (call.Count == 1 && call[0].StartsWith("@var:"))
+                        target = Variables[call[0].Substring("@var:".Length)];
+                    else
+                        target = Invoke(target, call[0], call.Skip(1).ToArray());
+                }
                 Print(target);
                 return 0;
             }
@@ -147,6 +158,8 @@ namespace KzScript
         {
             if (arg.StartsWith("@table:"))
                 return LoadPrintTable(arg.Substring("@table:".Length));
+            if (arg.StartsWith("@var:"))
+                return Variables[arg.Substring("@var:".Length)];
             if (type == typeof(string))
                 return arg;
             var underlying = Nullable.GetUnderlyingType(type) ?? type;
