@@ -15,16 +15,15 @@ namespace TelnoVik.KZ.COM.Bank
         }
 
         /// <summary>
-        /// The result is "card;category;sign;rate;rate". The card takes the first four characters,
-        /// and the category and sign are parsed to integers to drop padding. For example, "207 –
-        /// зарплатная" gives 207 and "1 – зарплатная…" gives 1. Items like "52/10–Мир…" are cut to
-        /// "52/1", and "0   – индивидуальная" parses "0  " to 0.
+        /// The result is "card;category;sign;rate;rate". The card is the code before the dash ("52/10–Мир…"
+        /// gives 52/10), and the category and sign are parsed to integers to drop padding. For example, "207 –
+        /// зарплатная" gives 207 and "1 – зарплатная…" gives 1, and "0   – индивидуальная" parses "0  " to 0.
         /// </summary>
         public void SetValuePanel(string vidCart, string categoryOfPopulation, string signSalaryCard, string rateForCurrentYear, string rateForNextYear)
         {
-            // Each combo text must be at least as long as the prefix taken, and that prefix must
-            // parse as an integer, or this throws.
-            _rezultPanelRequestForSberbank = vidCart.Substring(0, 4) + ";" + Int32.Parse(categoryOfPopulation.Substring(0, 3)) + ";" + Int32.Parse(signSalaryCard.Substring(0, 1)) + ";" + rateForCurrentYear + ";" + rateForNextYear;
+            // The category and sign texts must be at least as long as the prefix taken, and that
+            // prefix must parse as an integer, or this throws.
+            _rezultPanelRequestForSberbank = vidCart.Split('-', '–')[0].Trim() + ";" + Int32.Parse(categoryOfPopulation.Substring(0, 3)) + ";" + Int32.Parse(signSalaryCard.Substring(0, 1)) + ";" + rateForCurrentYear + ";" + rateForNextYear;
         }
 
         /// <summary>
