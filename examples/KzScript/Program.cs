@@ -16,7 +16,8 @@ namespace KzScript
     /// Usage: KzScript ProgId Member [args...] [/ Member [args...]]...
     /// An argument is converted to the parameter's type; "@table:path" passes the host's print table loaded from a file.
     /// As a script keeps objects in variables: a call "=name" keeps the current result under the name, a call
-    /// "@var:name" goes on with the object kept under it, and an argument "@var:name" passes that object.
+    /// "@var:name" goes on with the object kept under it, and an argument "@var:name" passes that object. A string
+    /// array parameter (after others) takes its items separated by '|'.
     /// </summary>
     internal static class Program
     {
@@ -162,6 +163,8 @@ namespace KzScript
                 return Variables[arg.Substring("@var:".Length)];
             if (type == typeof(string))
                 return arg;
+            if (type == typeof(string[]))
+                return arg.Split('|');
             var underlying = Nullable.GetUnderlyingType(type) ?? type;
             if (underlying.IsEnum)
                 return int.TryParse(arg, out var e) ? Enum.ToObject(underlying, e) : Enum.Parse(underlying, arg, true);

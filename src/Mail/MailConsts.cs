@@ -3,15 +3,16 @@ namespace TelnoVik.KZ.COM.Mail
   using KZ.Core;
 
   /// <summary>
-  /// These fields are not readonly and are not set here.
+  /// Where the mail options are kept in the host's config files: section Mail, options DeliveryNotification and
+  /// SendMailTimeout (the names of the add-in's settings).
   /// </summary>
   internal static class MailConsts
   {
-    public static string ConfigSectionName;
+    public static string ConfigSectionName = "Mail";
 
-    public static string DeliveryNotificationOptionName;
+    public static string DeliveryNotificationOptionName = nameof(Properties.Settings.DeliveryNotification);
 
-    public static string SendMailTimeoutOptionName;
+    public static string SendMailTimeoutOptionName = nameof(Properties.Settings.SendMailTimeout);
 
     public static string CodePageOptionName;
 

@@ -38,9 +38,8 @@ namespace TelnoVik.KZ.COM.Mail
         public MailMessage(string from, string to, string subject, string textBody, bool isBodyHtml)
         {
             From = new MailAddress(from);
-            // Only trailing whitespace is trimmed; leading spaces still reach the MailAddress
-            // constructor.
-            To.Add(new MailAddress(to.TrimEnd()));
+            // The recipients are separated by ';', each trimmed of spaces.
+            foreach (var address in to.Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries)) To.Add(new MailAddress(address.Trim()));
             Subject = subject;
             Body = textBody;
             IsBodyHtml = isBodyHtml;

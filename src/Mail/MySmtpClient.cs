@@ -75,6 +75,7 @@ namespace TelnoVik.KZ.COM.Mail
                         Logger.Warn("Не удалось отправить письмо. Повторная отправка через 5 сек...");
                         Thread.Sleep(5000);
                         base.Send(message);
+                        return;
                     }
                     else
                     {
