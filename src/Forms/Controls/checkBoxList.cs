@@ -68,14 +68,13 @@ namespace TelnoVik.KZ.COM.Forms.Controls
         /// <param name="value">Описание</param>
         private void GetKey(string input, out string key, out string value)
         {
-            // Only the first two parts are used. With the default '-' divider, "НО-Новгородская
-            // область" gives key "НО" and a value beginning with a space, because FillList joins
-            // key and value as "key - value".
+            // Split at the first divider only, so a name may hold it ("Ханты-Мансийский АО"); the
+            // spaces FillList puts around it ("key - value") are trimmed.
             if (input.IndexOf(_symbolDivide) > -1)
             {
-                string[] tempStr = input.Split(_symbolDivide);
-                key = tempStr[0];
-                value = tempStr[1];
+                string[] tempStr = input.Split(new[] { _symbolDivide }, 2);
+                key = tempStr[0].Trim();
+                value = tempStr[1].Trim();
             }
             else
                 value = key = input;

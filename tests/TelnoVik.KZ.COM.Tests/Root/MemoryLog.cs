@@ -11,7 +11,7 @@ namespace TelnoVik.KZ.COM.Tests.Root
     {
         private readonly MemoryTarget _target = new MemoryTarget("memory")
         {
-            Layout = "${level}|${logger}|${message}${all-event-properties:format=|[key]=[value]}"
+            Layout = "${level}|${logger}|${message}${all-event-properties:format=|[key]=[value]:separator=:includeEmptyValues=true}"
         };
 
         public MemoryLog()
