@@ -14,14 +14,22 @@ namespace KzScript
     /// (the ProgId attribute, else the full type name) with its parameterless constructor, as COM activation does,
     /// then makes late-bound calls by name, each on the result of the previous one, and prints what the last returns.
     /// Usage: KzScript ProgId Member [args...] [/ Member [args...]]...
-    /// An argument is converted to the parameter's type; "@table:path" passes the host's print table loaded from a file.
-    /// As a script keeps objects in variables: a call "=name" keeps the current result under the name, a call
-    /// "@var:name" goes on with the object kept under it, and an argument "@var:name" passes that object. A string
-    /// array parameter (after others) takes its items separated by '|'.
+    /// An argument is converted to the parameter's type; "@table:path" passes the host's print table loaded from a file
+    /// (once a run: the same path gives the same table). As a script keeps its objects in variables: a call to a void
+    /// method goes on with the same object; the call "=name" keeps the current object under name, "$name" as an argument
+    /// passes it, and a call starting with "$name" or "@table:path" goes on with that object (its member may follow).
+    /// Public fields are read and set like properties. "@map:key=value,key=value" passes the host's map of values
+    /// (IMapVariant); the call "@ls Tn" is the host's part of opening a person: it reads the account with that personnel
+    /// number, which is then the current one for the calls after it. A string array parameter (after others) takes
+    /// its items separated by '|'.
     /// </summary>
     internal static class Program
     {
-        private static readonly Dictionary<string, object> Variables = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
+        /// <summary>The objects kept by "=name" (the script's variables).</summary>
+        private static readonly Dictionary<string, object> Kept = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
+
+        /// <summary>The print tables loaded in this run, by full path.</summary>
+        private static readonly Dictionary<string, object> Tables = new Dictionary<string, object>(StringComparer.Ordinal);
 
         private static int Main(string[] args)
         {
@@ -35,12 +43,24 @@ namespace KzScript
                 object target = Activate(args[0]);
                 foreach (var call in SplitCalls(args.Skip(1).ToList()))
                 {
+                    if (call[0] == "@ls")
+                    {
+                        OpenAccount(int.Parse(call[1], CultureInfo.InvariantCulture));
+                        continue;
+                    }
                     if (call.Count == 1 && call[0].StartsWith("="))
-                        Variables[call[0].Substring(1)] = target;
-                    else if (call.Count == 1 && call[0].StartsWith("@var:"))
-                        target = Variables[call[0].Substring("@var:".Length)];
-                    else
-                        target = Invoke(target, call[0], call.Skip(1).ToArray());
+                    {
+                        Kept[call[0].Substring(1)] = target;
+                        continue;
+                    }
+                    if (call[0].StartsWith("$") || call[0].StartsWith("@table:"))
+                    {
+                        target = Convert(call[0], typeof(object));
+                        call.RemoveAt(0);
+                        if (call.Count == 0)
+                            continue;
+                    }
+                    target = Invoke(target, call[0], call.Skip(1).ToArray());
                 }
                 Print(target);
                 return 0;
@@ -114,7 +134,8 @@ namespace KzScript
                 var required = parameters.Count(p => !p.IsOptional && !IsParams(p));
                 if (args.Length < required || (args.Length > parameters.Length && !parameters.Any(IsParams)))
                     continue;
-                return method.Invoke(target, BindArguments(parameters, args));
+                var result = method.Invoke(target, BindArguments(parameters, args));
+                return method.ReturnType == typeof(void) ? target : result;
             }
             var property = type.GetProperty(name, flags);
             if (property != null)
@@ -122,6 +143,14 @@ namespace KzScript
                 if (args.Length == 0)
                     return property.GetValue(target);
                 property.SetValue(target, Convert(args[0], property.PropertyType));
+                return target;
+            }
+            var field = type.GetField(name, flags);
+            if (field != null)
+            {
+                if (args.Length == 0)
+                    return field.GetValue(target);
+                field.SetValue(target, Convert(args[0], field.FieldType));
                 return target;
             }
             throw new MissingMemberException(type.FullName, name);
@@ -159,8 +188,10 @@ namespace KzScript
         {
             if (arg.StartsWith("@table:"))
                 return LoadPrintTable(arg.Substring("@table:".Length));
-            if (arg.StartsWith("@var:"))
-                return Variables[arg.Substring("@var:".Length)];
+            if (arg.StartsWith("@map:"))
+                return LoadMap(arg.Substring("@map:".Length));
+            if (arg.StartsWith("$") && Kept.TryGetValue(arg.Substring(1), out var kept))
+                return kept;
             if (type == typeof(string))
                 return arg;
             if (type == typeof(string[]))
@@ -183,7 +214,39 @@ namespace KzScript
 
         private static object LoadPrintTable(string path)
         {
-            return usefulLib.PrnTable.Load(path);
+            var fullPath = Path.GetFullPath(path);
+            if (!Tables.TryGetValue(fullPath, out var table))
+                Tables[fullPath] = table = usefulLib.PrnTable.Load(path);
+            return table;
+        }
+
+        /// <summary>The host's map: values that read as whole numbers are ints, true/false booleans, the rest strings.</summary>
+        private static object LoadMap(string pairs)
+        {
+            var map = new usefulLib.MapVariant();
+            foreach (var pair in pairs.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                var at = pair.IndexOf('=');
+                var key = at < 0 ? pair : pair.Substring(0, at);
+                var text = at < 0 ? "" : pair.Substring(at + 1);
+                object value = text;
+                if (int.TryParse(text, NumberStyles.Integer, CultureInfo.InvariantCulture, out var i))
+                    value = i;
+                else if (bool.TryParse(text, out var flag))
+                    value = flag;
+                map.Add(key, value);
+            }
+            return map;
+        }
+
+        private static IDisposable _account;
+
+        /// <summary>The host reads the account (the one read and open is the current one); the previous one is closed.</summary>
+        private static void OpenAccount(int tn)
+        {
+            var list = new TelnoVik.KZ.KZApp(true).GetService<TelnoVik.KZ.Core.ILsList>();
+            _account?.Dispose();
+            _account = list.ReadLS(list.IdFromTn(tn)) ?? throw new ArgumentException("Нет лицевого счета с ТН " + tn);
         }
 
         private static void Print(object value)
