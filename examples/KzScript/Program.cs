@@ -20,8 +20,7 @@ namespace KzScript
     /// passes it, and a call starting with "$name" or "@table:path" goes on with that object (its member may follow).
     /// Public fields are read and set like properties. "@map:key=value,key=value" passes the host's map of values
     /// (IMapVariant); the call "@ls Tn" is the host's part of opening a person: it reads the account with that personnel
-    /// number, which is then the current one for the calls after it. A string array parameter (after others) takes
-    /// its items separated by '|'.
+    /// number, which is then the current one for the calls after it.
     /// </summary>
     internal static class Program
     {
@@ -194,13 +193,14 @@ namespace KzScript
                 return kept;
             if (type == typeof(string))
                 return arg;
-            if (type == typeof(string[]))
-                return arg.Split('|');
             var underlying = Nullable.GetUnderlyingType(type) ?? type;
             if (underlying.IsEnum)
                 return int.TryParse(arg, out var e) ? Enum.ToObject(underlying, e) : Enum.Parse(underlying, arg, true);
             if (underlying == typeof(bool))
                 return arg == "1" || arg.Equals("true", StringComparison.OrdinalIgnoreCase);
+            // A script's array of strings: the items separated by '|'.
+            if (underlying == typeof(string[]))
+                return arg.Split('|');
             if (underlying == typeof(object))
             {
                 if (int.TryParse(arg, NumberStyles.Integer, CultureInfo.InvariantCulture, out var i))
