@@ -198,6 +198,9 @@ namespace KzScript
                 return int.TryParse(arg, out var e) ? Enum.ToObject(underlying, e) : Enum.Parse(underlying, arg, true);
             if (underlying == typeof(bool))
                 return arg == "1" || arg.Equals("true", StringComparison.OrdinalIgnoreCase);
+            // A script's array of strings: the items separated by '|'.
+            if (underlying == typeof(string[]))
+                return arg.Split('|');
             if (underlying == typeof(object))
             {
                 if (int.TryParse(arg, NumberStyles.Integer, CultureInfo.InvariantCulture, out var i))
