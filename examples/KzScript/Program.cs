@@ -18,9 +18,10 @@ namespace KzScript
     /// (once a run: the same path gives the same table). As a script keeps its objects in variables: a call to a void
     /// method goes on with the same object; the call "=name" keeps the current object under name, "$name" as an argument
     /// passes it, and a call starting with "$name" or "@table:path" goes on with that object (its member may follow).
-    /// Public fields are read and set like properties. "@map:key=value,key=value" passes the host's map of values
-    /// (IMapVariant); the call "@ls Tn" is the host's part of opening a person: it reads the account with that personnel
-    /// number, which is then the current one for the calls after it.
+    /// Public fields are read and set like properties; an indexed property (a list's Item) is read with the arguments as
+    /// its index. "@map:key=value,key=value" passes the host's map of values (IMapVariant); the call "@ls Tn" is the
+    /// host's part of opening a person: it reads the account with that personnel number, which is then the current one
+    /// for the calls after it.
     /// </summary>
     internal static class Program
     {
@@ -136,15 +137,19 @@ namespace KzScript
                 var result = method.Invoke(target, BindArguments(parameters, args));
                 return method.ReturnType == typeof(void) ? target : result;
             }
-            var property = type.GetProperty(name, flags);
+            // Members with Cyrillic names are not found by IgnoreCase under Mono: compared by name, as methods are.
+            var property = type.GetProperties(flags).FirstOrDefault(p => string.Equals(p.Name, name, StringComparison.OrdinalIgnoreCase));
             if (property != null)
             {
+                // An indexed property (a list's Item(i)) is read with the call's arguments as its index.
+                if (property.GetIndexParameters().Length > 0)
+                    return property.GetValue(target, BindArguments(property.GetIndexParameters(), args));
                 if (args.Length == 0)
                     return property.GetValue(target);
                 property.SetValue(target, Convert(args[0], property.PropertyType));
                 return target;
             }
-            var field = type.GetField(name, flags);
+            var field = type.GetFields(flags).FirstOrDefault(f => string.Equals(f.Name, name, StringComparison.OrdinalIgnoreCase));
             if (field != null)
             {
                 if (args.Length == 0)

@@ -422,7 +422,7 @@ namespace TelnoVik.KZ.COM.Checks
 						row2.Month = sumElem.mv;
 						row2.OrderKey = DefineOrderKey(sumElem.mv, rowNu);
 						// при "переносе по факту" ОСТАВЛЯЕМ только ВТОРУЮ строку
-						if (CheckOptions.CollectTimeSummType.HasFlag(CheckCollectTimeSummType.SummByMv) && Math.Abs(sumElem.Sum) > 0.00000001)
+						if (CheckOptions.CollectTimeSummType.HasFlag(CheckCollectTimeSummType.SummByMv))
 						{
 							// With SummByMv, the sum moves to the mv row and time stays on the m
 							// row.
@@ -430,7 +430,7 @@ namespace TelnoVik.KZ.COM.Checks
 							currentRow.Summ = 0;
 						}
 						//при "переносе по тарифу" ОСТАВЛЯЕМ только ПЕРВУЮ строку
-						if (CheckOptions.CollectTimeSummType.HasFlag(CheckCollectTimeSummType.TimeByMv) && Math.Abs(sumElem.rv) > 0.00000001)
+						if (CheckOptions.CollectTimeSummType.HasFlag(CheckCollectTimeSummType.TimeByMv))
 						{
 							// With TimeByMv, the time moves to the mv row and the sum stays on the
 							// m row. If both tests pass, both rows are zeroed in turn.

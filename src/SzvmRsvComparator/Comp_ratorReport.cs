@@ -162,8 +162,9 @@ namespace TelnoVik.KZ.COM.SzvmRsvComparator
 
 		/// <summary>
 		/// Sort key. Files of the RSV type keep their plain name. For the other types, the last "_"
-		/// segment is replaced with the file's creation time of day, so that files with the same
-		/// prefix sort by time. For example, "A_B_C.xml" created at 10:05 becomes "A_B_10:05:00".
+		/// segment is replaced with the file's creation date and time, so that files with the same
+		/// prefix sort by creation. For example, "A_B_C.xml" created 05.03.2021 at 10:05 becomes
+		/// "A_B_20210305100500".
 		/// </summary>
 		private static string FileNameForOrder(FileInfo fi)
 		{
@@ -191,7 +192,7 @@ namespace TelnoVik.KZ.COM.SzvmRsvComparator
 				name = parts[0];
 				for (int i = 1; i < parts.Length - 1; i++)
 					name = $"{name}_{parts[i]}";
-				name = name + "_" + createFile.TimeOfDay;
+				name = name + "_" + createFile.ToString("yyyyMMddHHmmss");
 				return name;
 			}
 			catch (Exception)

@@ -196,7 +196,6 @@ namespace TelnoVik.KZ.COM.SzvmRsvComparator
 
         private List<ReportItem> GetPersonPayments(XElement person, PersonItem personItem)
         {
-            var actionType = Compаrator.ActionType.Add;
             var retval = new List<ReportItem>();
             var payments = person.Descendants("СвВыплМК");
             foreach (var payment in payments)
@@ -205,8 +204,7 @@ namespace TelnoVik.KZ.COM.SzvmRsvComparator
                 var requestedPeriod = new DateRange(month, month);
                 if (!DateRange.IsOverlaps(requestedPeriod, _requestedPeriod))
                     continue;
-                // The action type is not reset per payment, so once a zero month sets Delete, all
-                // later months of the person stay Delete too.
+                var actionType = Compаrator.ActionType.Add;
                 if (IsZeroMonthPayment(payment))
                 {
                     if (_reportType == RsvHelper.ReportType.Corrective)

@@ -232,8 +232,8 @@ namespace TelnoVik.KZ.COM.Forms.PvsoReports
 			SedoExportOptions recordSedoExportOptions;
 			recordSedoExportOptions = new SedoExportOptions(cnfExportOpt)
 				{
-					ExportAddress = (adrOutFldIdx >= 0 ? (string)record[adrOutFldIdx] : null).ToEnum(SedoExportAddress.Registration),
-					ExportAddressGuid = (adrGuidOutFldIdx >= 0 ? (string)record[adrGuidOutFldIdx] : null).ToEnum(SedoExportAddressGuid.Local),
+					ExportAddress = (adrOutFldIdx >= 0 ? (string)record[adrOutFldIdx] : null).ToEnum(cnfExportOpt.ExportAddress),
+					ExportAddressGuid = (adrGuidOutFldIdx >= 0 ? (string)record[adrGuidOutFldIdx] : null).ToEnum(cnfExportOpt.ExportAddressGuid),
 				};
 			return recordSedoExportOptions;
 		}

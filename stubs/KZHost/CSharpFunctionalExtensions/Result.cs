@@ -37,8 +37,9 @@ namespace CSharpFunctionalExtensions
         public static Result Notification(string warning) => new Result(false, false, null, warning, null);
         public static Result<T> Notification<T>(T value, string warning) => new Result<T>(value, false, false, null, warning, null);
 
-        internal Result<T> FailAs<T>(string error = null) => new Result<T>(default(T), true, IsCanceled, error ?? Error, null, ErrObj);
-        internal Result FailAs(string error = null) => new Result(true, IsCanceled, error ?? Error, null, ErrObj);
+        /// <summary>This failure, or this success with a warning, passed on as another type of result.</summary>
+        internal Result<T> FailAs<T>(string error = null) => new Result<T>(default(T), IsFailure, IsCanceled, error ?? Error, Warning, ErrObj);
+        internal Result FailAs(string error = null) => new Result(IsFailure, IsCanceled, error ?? Error, Warning, ErrObj);
     }
 
     public class Result<T> : Result

@@ -1,4 +1,5 @@
-// Stand-in for the KZ host's own fork of CSharpFunctionalExtensions: the chaining extensions of Result.
+// Stand-in for the KZ host's own fork of CSharpFunctionalExtensions: the chaining extensions of Result. OnSuccess*
+// pass a failure, and a success that carries a warning (a notification), on unchanged.
 using System;
 using NLog;
 
@@ -8,36 +9,36 @@ namespace CSharpFunctionalExtensions
     {
         public static Result OnSuccess(this Result result, Action action)
         {
-            if (result.IsFailure)
+            if (result.IsFailure || result.IsWarning)
                 return result;
             action();
             return result;
         }
 
-        public static Result OnSuccess(this Result result, Func<Result> func) => result.IsFailure ? result : func();
+        public static Result OnSuccess(this Result result, Func<Result> func) => result.IsFailure || result.IsWarning ? result : func();
 
-        public static Result<K> OnSuccess<K>(this Result result, Func<K> func) => result.IsFailure ? result.FailAs<K>() : Result.Ok(func());
+        public static Result<K> OnSuccess<K>(this Result result, Func<K> func) => result.IsFailure || result.IsWarning ? result.FailAs<K>() : Result.Ok(func());
 
-        public static Result<K> OnSuccess<K>(this Result result, Func<Result<K>> func) => result.IsFailure ? result.FailAs<K>() : func();
+        public static Result<K> OnSuccess<K>(this Result result, Func<Result<K>> func) => result.IsFailure || result.IsWarning ? result.FailAs<K>() : func();
 
         public static Result<T> OnSuccess<T>(this Result<T> result, Action<T> action)
         {
-            if (result.IsFailure)
+            if (result.IsFailure || result.IsWarning)
                 return result;
             action(result.Value);
             return result;
         }
 
-        public static Result<K> OnSuccess<T, K>(this Result<T> result, Func<T, K> func) => result.IsFailure ? result.FailAs<K>() : Result.Ok(func(result.Value));
+        public static Result<K> OnSuccess<T, K>(this Result<T> result, Func<T, K> func) => result.IsFailure || result.IsWarning ? result.FailAs<K>() : Result.Ok(func(result.Value));
 
-        public static Result OnSuccess<T>(this Result<T> result, Func<T, Result> func) => result.IsFailure ? result.FailAs() : func(result.Value);
+        public static Result OnSuccess<T>(this Result<T> result, Func<T, Result> func) => result.IsFailure || result.IsWarning ? result.FailAs() : func(result.Value);
 
-        public static Result<K> OnSuccess<T, K>(this Result<T> result, Func<T, Result<K>> func) => result.IsFailure ? result.FailAs<K>() : func(result.Value);
+        public static Result<K> OnSuccess<T, K>(this Result<T> result, Func<T, Result<K>> func) => result.IsFailure || result.IsWarning ? result.FailAs<K>() : func(result.Value);
 
         /// <summary>Runs the function on the value and disposes of the value afterwards.</summary>
         public static Result<K> OnSuccessWithUsing<T, K>(this Result<T> result, Func<T, Result<K>> func) where T : IDisposable
         {
-            if (result.IsFailure)
+            if (result.IsFailure || result.IsWarning)
                 return result.FailAs<K>();
             using (result.Value)
                 return func(result.Value);
@@ -45,7 +46,7 @@ namespace CSharpFunctionalExtensions
 
         public static Result OnSuccessWithUsing<T>(this Result<T> result, Func<T, Result> func) where T : IDisposable
         {
-            if (result.IsFailure)
+            if (result.IsFailure || result.IsWarning)
                 return result.FailAs();
             using (result.Value)
                 return func(result.Value);

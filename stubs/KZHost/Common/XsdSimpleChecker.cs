@@ -60,8 +60,8 @@ namespace TelnoVik.KZ.Common
         }
 
         /// <summary>
-        /// Tells the user how an export went: the error of a failed one, the schema violations, or message with an offer to
-        /// open the folder of the file.
+        /// Tells the user how an export went: the error of a failed one, the warning of one passed on without files, the
+        /// schema violations, or message with an offer to open the folder of the file.
         /// </summary>
         public static void ShowExportResult(IUserInteraction userInteraction, Result<XsdCheckResult> result, string message, string caption)
         {
@@ -74,6 +74,11 @@ namespace TelnoVik.KZ.Common
                 return;
             }
             var check = result.Value;
+            if (check == null)
+            {
+                MsgBox.Show(result.Warning, caption, MessageBoxButton.OK, MessageBoxImage.Warning);
+                return;
+            }
             var text = result.IsWarning ? message + Environment.NewLine + result.Warning : message;
             if (check.HasErrors)
             {

@@ -82,9 +82,12 @@ namespace TelnoVik.KZ.Core
 
         public ITableTransferOptions TableTransferOptions => this;
 
-        string ITableTransferOptions.GetNameFile() => OptionsFile.Get("transfer", "NameFile", "");
+        string ITableTransferOptions.GetNameFile() => FromHome(OptionsFile.Get("transfer", "NameFile", ""));
 
-        string ITableTransferOptions.GetNameFileWin() => OptionsFile.Get("transfer", "NameFileWin", "");
+        string ITableTransferOptions.GetNameFileWin() => FromHome(OptionsFile.Get("transfer", "NameFileWin", ""));
+
+        /// <summary>A relative path under KZ_HOME; an absolute or empty one as it is.</summary>
+        private static string FromHome(string path) => path.Trim().Length == 0 || Path.IsPathRooted(path) ? path : KzHome.PathOf(path);
 
         /// <summary>[system] SystemMonth as an absolute month or "MM.yyyy"; the current date's month when not set.</summary>
         public int SystemMonth

@@ -68,21 +68,24 @@ namespace TelnoVik.KZ.COM.Tests.Bank
             }
         }
 
-        [Fact]
-        public void TextRegisterWithSmsCodeGivesEachRowThePaymentType()
+        /// <summary>Rows of a table with the penalty columns, and plain rows of a table without them.</summary>
+        [Theory]
+        [InlineData(PenaltyTable, "40817810000000000001;1000,50;Иванов Иван Иванович;112-233-445 95;1;0,00;16",
+                    "40817810000000000002;2000,00;Петрова Анна ;987-654-321 00;1;150,25;16")]
+        [InlineData("Account;FCf;FCi;FCo;Summa\n40817810000000000001;Иванов;Иван;Иванович;1000.5\n",
+                    "40817810000000000001;1000,50;Иванов Иван Иванович;;;0,00;16")]
+        public void TextRegisterWithSmsCodeGivesEachRowThePaymentType(string table, params string[] rows)
         {
             using (var home = new BankHome())
             {
                 var dialog = Dialog(FileType.Txt);
                 dialog.IsCheckedSendSmsCode = true;
                 dialog.SmsCode = "16";
-                var businessManager = TransferJob(home, PenaltyTable, dialog, out var tableManager);
+                var businessManager = TransferJob(home, table, dialog, out var tableManager);
 
                 businessManager.GenerateFile(home.TransferFile, tableManager.GetRecords());
 
-                var lines = BankHome.Lines(home.TransferFile, Encoding.GetEncoding(1251));
-                Assert.Equal("40817810000000000001;1000,50;Иванов Иван Иванович;112-233-445 95;1;0,00;16", lines[1]);
-                Assert.Equal("40817810000000000002;2000,00;Петрова Анна ;987-654-321 00;1;150,25;16", lines[2]);
+                Assert.Equal(rows, BankHome.Lines(home.TransferFile, Encoding.GetEncoding(1251)).Skip(1).Take(rows.Length).ToArray());
             }
         }
 

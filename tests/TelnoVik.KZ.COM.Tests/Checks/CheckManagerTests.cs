@@ -138,6 +138,21 @@ namespace TelnoVik.KZ.COM.Tests.Checks
             }
         }
 
+        /// <summary>A bonus of December paid in January: the option moves its time (none) to a row of January, the sum stays once.</summary>
+        [Fact]
+        public void ARowOfAnotherMonthMovesItsTimeWithoutChangingTheTotals()
+        {
+            using (new CheckHome(rows1002: "102.01;1;0;0;0;420;421;5000;0;;\n"))
+            {
+                var manager = new DialogsImpl().GetCheckManager();
+                manager.Init(CheckHome.Map("CollectTimeSummType", (int)CheckCollectTimeSummType.TimeByMv));
+                ChecksRegistryItem item = null;
+                CheckHome.ForEach(new[] { 1002 }, tn => item = manager.GetChecksRegistryItem(421));
+
+                Assert.Equal("Income:102:5000:0", string.Join(" ", item.CheckRows.Select(r => $"{r.CheckRowType}:{r.ExtCode}:{r.Summ}:{r.Rv}")));
+            }
+        }
+
         [Fact]
         public void BalancesAndDebtsCarriedOverArePrintedAndABlockOfNoughtsIsLeftOut()
         {

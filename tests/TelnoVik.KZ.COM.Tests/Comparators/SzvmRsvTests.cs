@@ -21,8 +21,8 @@ namespace TelnoVik.KZ.COM.Tests.Comparators
 
         /// <summary>
         /// SZV-M for January to March 2021 (an original and a corrective for January, an original and a cancelling one for
-        /// February, an original for March) and RSV for the first quarter (an original and a corrective), the upper-case
-        /// extensions of the PFR's files among them.
+        /// February, an original for March) and RSV for the first quarter (an original and a corrective, with a zero month
+        /// last for one person and first for another), the upper-case extensions of the PFR's files among them.
         /// </summary>
         private static string WritePacks(TestKzHome home)
         {
@@ -33,7 +33,7 @@ namespace TelnoVik.KZ.COM.Tests.Comparators
             Write(dir, "СЗВ-М/02_отмн.xml", Szvm(2021, 2, "отмн", "2021-03-06T10:00:00", B));
             Write(dir, "СЗВ-М/03_исх.Xml", Szvm(2021, 3, "исх", "2021-04-05T10:00:00", A, C));
             Write(dir, "РСВ/NO_RASCHSV_1.XML", Rsv(2021, "21", 0, A + ";1=100 2=100 3=100", C + ";1=50", D + ";2=70"));
-            Write(dir, "РСВ/NO_RASCHSV_2.xml", Rsv(2021, "21", 1, C + ";1=50 2=0.00"));
+            Write(dir, "РСВ/NO_RASCHSV_2.xml", Rsv(2021, "21", 1, C + ";1=50 2=0.00", D + ";1=0.00 2=70"));
             return dir;
         }
 

@@ -56,6 +56,7 @@ namespace TelnoVik.KZ.COM.Tests.Reporting
                     Assert.Equal("  1", sheet.Text("CountGetters"));
                     Assert.Equal(101, sheet.Range("TotalSumRub").FirstRow);
                     Assert.Equal("6601234567", sheet.Text("EMPL_REG_NO"));
+                    Assert.Equal("+7(343)123-45-67", sheet.Text("InsurerPhone").Replace(" ", ""));
                 }
             }
         }
@@ -107,6 +108,8 @@ namespace TelnoVik.KZ.COM.Tests.Reporting
                     var sheet = book.GetWorksheet(1);
                     Assert.Equal(new[] { "Фамилия: Иванов", "Фамилия: Иванов", "" }, new[] { "I22", "I30", "I38" }.Select(sheet.Text));
                     Assert.Equal("Директор Сидорова М.П.", sheet.Text("InsurerPostAndFio1"));
+                    // The phone's width is 12 here: its separators go, its digits stay.
+                    Assert.Equal("+73431234567", sheet.Text("InsurerPhone").Replace(" ", ""));
                     Assert.Equal(43, sheet.Range("InsurerSignDate").FirstRow);
                 }
             }

@@ -16,7 +16,7 @@ namespace TelnoVik.KZ.COM.Tests.Reporting
                                       "[pvso]\nCodDisChld=05\nCodFunCost=09\n[egisso]\nOSZCode=6600\n");
             home.Write("enterprises.ini", "[1]\nИМЯП=ООО \"Ромашка\"\nИНН=6658000001\nКОДПОСУЧ=665801001\nФССНОМ=6601234567\nКПОДЧ=66011\n" +
                                           "ИМЯФСС=Отделение фонда\nБАНК=ПАО Банк\nРСЧ=40702810000000000001\nБИК=046577000\nОКТМО=65701000\n" +
-                                          "ПИЛФССАВТ=Директор Сидорова М.П.\nПИЛФССТЕЛ=+7 343 1234567\nПИЛФССЭЛП=fss@example.ru\n" +
+                                          "ПИЛФССАВТ=Директор Сидорова М.П.\nПИЛФССТЕЛ=+7(343)123-45-67\nПИЛФССЭЛП=fss@example.ru\n" +
                                           "АДРПФ=г. Екатеринбург\nТЕЛП=+7 (343) 123-45-67\nДОЛЖ=Директор\nРУКПП=Сидорова М.П.\n");
             home.Write("ls_list.txt", "Id;Tn;Snils;Selected;Filter;Access\nid-1;1001;;0;1;All\nid-2;1002;;0;1;All\n");
             home.Write("LS/1001/kch.txt", "Combine;Field;Date;Value\n0;Kch02_F;;Иванов\n0;Kch03_I;;Иван\n0;Kch06_DatRogd;;12.05.1980\n0;Kch05_Pasport;;21|45 08|123456|15.03.2010|ОВД|770-001|\n");

@@ -26,7 +26,8 @@ namespace TelnoVik.KZ.COM.Bank.Valdevik.ImportCard
             if (CommonDialogOptions.State == BankOptionsState.NotInitialized)
             {
                 CommonDialogOptions = GlobalOptions.LoadFromFileOldFormat();
-                CommonDialogOptions.WinEncoding = BusinessMgr.ManagersCommon.Options.Get("encoding", BusinessMgr.BankCommon.NastrFileName).ToInt() == 1;
+                CommonDialogOptions.WinEncoding = BusinessMgr.ManagersCommon.Options.Get("encoding", BusinessMgr.BankCommon.NastrTableName).ToInt() == 1;
+                BusinessMgr.GlobalOptions = CommonDialogOptions;
             }
         }
 

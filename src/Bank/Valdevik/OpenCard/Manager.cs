@@ -46,7 +46,8 @@ namespace TelnoVik.KZ.COM.Bank.Valdevik.OpenCard
                 CommonDialogOptions = GlobalOptions.LoadFromFileOldFormat();
                 // The encoding setting counts as the Windows encoding only when the stored value
                 // is exactly 1.
-                CommonDialogOptions.WinEncoding = BusinessMgr.ManagersCommon.Options.Get("encoding", BusinessMgr.BankCommon.NastrFileName).ToInt() == 1;
+                CommonDialogOptions.WinEncoding = BusinessMgr.ManagersCommon.Options.Get("encoding", BusinessMgr.BankCommon.NastrTableName).ToInt() == 1;
+                BusinessMgr.GlobalOptions = CommonDialogOptions;
             }
             #endregion
 

@@ -24,7 +24,8 @@ namespace TelnoVik.KZ.COM.Bank.Valdevik.TransferSumm
                 // First run: options are replaced with those from the legacy file, and the
                 // encoding comes from the "encoding" setting (1 means 1251).
                 CommonDialogOptions = GlobalOptions.LoadFromFileOldFormat();
-                CommonDialogOptions.WinEncoding = BusinessMgr.ManagersCommon.Options.Get("encoding", BusinessMgr.BankCommon.NastrFileName).ToInt() == 1;
+                CommonDialogOptions.WinEncoding = BusinessMgr.ManagersCommon.Options.Get("encoding", BusinessMgr.BankCommon.NastrTableName).ToInt() == 1;
+                BusinessMgr.GlobalOptions = CommonDialogOptions;
             }
 
 

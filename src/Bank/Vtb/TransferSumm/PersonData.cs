@@ -44,8 +44,9 @@ namespace TelnoVik.KZ.COM.Bank.Vtb.TransferSumm
         public string Fio => $"{Surname} {Name} {Patronymic}";
 
         /// <summary>
-        /// Sets the SMS code only when sending is enabled; a penalty row is first copied into the
-        /// SMS-code type the writer picks. Any other row is returned unchanged.
+        /// Sets the SMS code only when sending is enabled; a penalty row or a plain row is first
+        /// copied into the SMS-code type the writer picks. Without sending, the row is returned
+        /// unchanged.
         /// </summary>
         public IPersonData CastToDestType(PersonData person, DialogOptions dialogOptions)
         {
@@ -69,6 +70,16 @@ namespace TelnoVik.KZ.COM.Bank.Vtb.TransferSumm
                     dataWithSmsCode.SmsCode = dialogOptions.SmsCode;
                     return dataWithSmsCode;
                 }
+                return new PersonDataWithSmsCode
+                {
+                    CardNumber = person.CardNumber,
+                    Name = person.Name,
+                    NdflStatus = person.NdflStatus,
+                    Patronymic = person.Patronymic,
+                    Summ = person.Summ,
+                    Surname = person.Surname,
+                    SmsCode = dialogOptions.SmsCode,
+                };
             }
             return person;
         }

@@ -77,10 +77,15 @@ namespace TelnoVik.KZ.Fss.Pvso
             sh.Range(rangeName2).Value = second;
         }
 
-        /// <summary>A phone number without spaces, keeping digits, '+', '(', ')' and '-', cut to len characters.</summary>
+        /// <summary>
+        /// A phone number without spaces, keeping digits, '+', '(', ')' and '-'; when longer than len, without its separators
+        /// '(', ')' and '-', and only then cut to len characters.
+        /// </summary>
         public static string PreparePhoneNumber(string phone, int len)
         {
             var kept = new string((phone ?? "").Where(c => char.IsDigit(c) || c == '+' || c == '(' || c == ')' || c == '-').ToArray());
+            if (kept.Length > len)
+                kept = new string(kept.Where(c => char.IsDigit(c) || c == '+').ToArray());
             return kept.Length > len ? kept.Substring(0, len) : kept;
         }
 
