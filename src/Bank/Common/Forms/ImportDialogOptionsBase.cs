@@ -21,6 +21,7 @@ namespace TelnoVik.KZ.COM.Bank.Common.Forms
 		private int _year;
 		private int _month;
 		private bool _chbCheckPasportIsChecked;
+		private int _selectedFormatType;
 
 		#endregion
 
@@ -111,7 +112,11 @@ namespace TelnoVik.KZ.COM.Bank.Common.Forms
 		public DialogType DialogType => DialogType.ImportCard;
 		[XmlIgnore]
 		public List<ReferenceItem> AvailableFormatTypes { get; set; }
-		public int SelectedFormatType { get; set; }
+		public int SelectedFormatType
+		{
+			get { return _selectedFormatType; }
+			set { SetProperty(ref _selectedFormatType, value); }
+		}
 
 		#endregion
 	}
