@@ -44,8 +44,9 @@ namespace TelnoVik.KZ.COM.Bank.Common.Helpers
 
 		public string PersonAsString(IPersonData person)
 		{
-			// Throws NullReferenceException if called before any Write, since _txtFileHelper is
-			// only created in Init.
+			// _txtFileHelper is only created in Init, so Init runs here if no Write has happened yet.
+			if (_writer == null)
+				Init();
 			return _txtFileHelper.MakeString(person);
 		}
 
