@@ -98,7 +98,7 @@ namespace TelnoVik.KZ.COM.Bank.Common
 
         private void Init()
         {
-            _props = new Dictionary<TxtFileAttribute, PropertyInfo>();
+            _props = new Dictionary<TxtFileAttribute, PropertyInfo>(new AttributeReferenceComparer());
             foreach (var prop in typeof(T).GetProperties())
             {
                 TxtFileAttribute[] attrs = (TxtFileAttribute[])prop.GetCustomAttributes(typeof(TxtFileAttribute), false);
@@ -121,6 +121,13 @@ namespace TelnoVik.KZ.COM.Bank.Common
                 _maxLen.Add(pair.Value.Name, pair.Key.MaxLen);
                 _minLen.Add(pair.Value.Name, pair.Key.MinLen);
             }
+        }
+
+        private sealed class AttributeReferenceComparer : IEqualityComparer<TxtFileAttribute>
+        {
+            public bool Equals(TxtFileAttribute x, TxtFileAttribute y) => ReferenceEquals(x, y);
+
+            public int GetHashCode(TxtFileAttribute obj) => System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(obj);
         }
     }
 }
