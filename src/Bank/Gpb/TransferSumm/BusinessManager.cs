@@ -67,8 +67,8 @@ namespace TelnoVik.KZ.COM.Bank.Gpb.TransferSumm
 
 
             // Only the first row's type is checked. Cast then needs every row to be
-            // PersonDataWithPenaltyInfo. An empty list throws here.
-            if (personList.First() is IHavePenaltyInfo)
+            // PersonDataWithPenaltyInfo. An empty list takes the plain branch.
+            if (personList.FirstOrDefault() is IHavePenaltyInfo)
             {
                 var personList2 = personList.Cast<PersonDataWithPenaltyInfo>().ToList();
                 personList2.Add(new PersonDataWithPenaltyInfo{OrganizationNumber = string.Format("ИТОГО ЗАЧИСЛЕНИЙ:{0}",count), PasportType  = "ИТОГО СУММА:" + PersonData.DoubleToString(sum)});
