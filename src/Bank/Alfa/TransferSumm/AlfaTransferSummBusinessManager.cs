@@ -139,8 +139,8 @@ namespace TelnoVik.KZ.COM.Bank.Alfa.TransferSumm {
         wsh.Columns(1,3).ColumnWidth = 21.00;
       }
 
-      // Whether penalties exist is decided from the first person's type only; every person is then
-      // cast as IHavePenaltyInfo.
+      // Whether penalties exist is decided from the first person's type only; a later person
+      // without IHavePenaltyInfo leaves the penalty cell empty.
       bool bHavePenalty = persons.First() is IHavePenaltyInfo;
       int baseColumn = DialogOptions.CheckFio ? 4 : 1;
 
@@ -154,7 +154,7 @@ namespace TelnoVik.KZ.COM.Bank.Alfa.TransferSumm {
         wsh.Cell(headerRow, baseColumn).StringValue = p.CardNumber;
         wsh.Cell(headerRow, baseColumn + 1).StringValue = p.Summ.ToStringF2();
 
-        if (bHavePenalty) {
+        if (bHavePenalty && p is IHavePenaltyInfo) {
           var personWithPenalty = (IHavePenaltyInfo)p;
           double penaltySum = personWithPenalty.PenaltySum;
           // Sums at or below 0.001 are treated as zero and leave the cell empty.

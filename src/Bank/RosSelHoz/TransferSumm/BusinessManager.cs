@@ -62,7 +62,7 @@ namespace TelnoVik.KZ.COM.Bank.RosSelHoz.TransferSumm
                 person.Add(new XElement("Сумма", personData.Summ.ToStringF2()));
                 // Penalties at or below 0.001 count as zero, so rounding residue does not produce
                 // a deduction element.
-                if (isPenaltyPayRostTransactions && ((IHavePenaltyInfo)personData).PenaltySum > 0.001)
+                if (isPenaltyPayRostTransactions && personData is IHavePenaltyInfo && ((IHavePenaltyInfo)personData).PenaltySum > 0.001)
                 {
                     person.Add(new XElement("ОбщаяСуммаУдержаний", ((IHavePenaltyInfo)personData).PenaltySum.ToStringF2()));
                 }

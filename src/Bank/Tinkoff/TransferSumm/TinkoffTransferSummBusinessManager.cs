@@ -30,7 +30,7 @@ namespace TelnoVik.KZ.COM.Bank.Tinkoff.TransferSumm
             // again.
             var personsList = persons as IList<TinkoffTransferSummPersonData> ?? persons.ToList();
             // Only the first record decides whether penalty data is used. A later record without
-            // IHavePenaltyInfo would make the cast in the projection throw.
+            // IHavePenaltyInfo gets a zero penalty.
             var bHavePenaltyInfo = personsList.First() is IHavePenaltyInfo;
             // The income type code is taken from the first person and applies to the whole
             // registry.
@@ -43,7 +43,7 @@ namespace TelnoVik.KZ.COM.Bank.Tinkoff.TransferSumm
                     Patronymic = person.Patronymic,
                     Surname = person.Surname,
                     Summ = person.Summ,
-                    PenaltySum = bHavePenaltyInfo ? ((IHavePenaltyInfo)person).PenaltySum : 0
+                    PenaltySum = bHavePenaltyInfo && person is IHavePenaltyInfo ? ((IHavePenaltyInfo)person).PenaltySum : 0
                 });
             var generator = new TransferSummFufGenerator(DateTime.Now, GlobalOptions.СontractNumber, GlobalOptions.OrganizationName, DialogOptions.GuideAsString, allPersons)
                 {

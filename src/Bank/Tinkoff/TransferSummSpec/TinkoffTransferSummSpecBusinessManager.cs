@@ -37,7 +37,7 @@ namespace TelnoVik.KZ.COM.Bank.Tinkoff.TransferSummSpec
                     Patronymic = person.Patronymic,
                     Surname = person.Surname,
                     Summ = person.Summ,
-                    PenaltySum = bHavePenaltyInfo ? ((IHavePenaltyInfo)person).PenaltySum : 0
+                    PenaltySum = bHavePenaltyInfo && person is IHavePenaltyInfo ? ((IHavePenaltyInfo)person).PenaltySum : 0
                 });
             var generator = new TransferSummFufGenerator(DateTime.Now, GlobalOptions.СontractNumber, GlobalOptions.OrganizationName, DialogOptions.GuideAsString, allPersons)
                 {

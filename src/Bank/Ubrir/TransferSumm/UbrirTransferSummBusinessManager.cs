@@ -148,7 +148,7 @@ namespace TelnoVik.KZ.COM.Bank.Ubrir.TransferSumm
                         new XElement(ns + "Отчество", person.Patronymic),
                         new XElement(ns + "ЛицевойСчет", person.CardNumber),
                         new XElement(ns + "Сумма", person.Summ.ToStringF2()),
-                        hasPenaltyInfo && ((IHavePenaltyInfo)person).PenaltySum > 0.001 ? new XElement(ns + "ОбщаяСуммаУдержаний", ((IHavePenaltyInfo)person).PenaltySum.ToStringF2()) : null,
+                        hasPenaltyInfo && person is IHavePenaltyInfo && ((IHavePenaltyInfo)person).PenaltySum > 0.001 ? new XElement(ns + "ОбщаяСуммаУдержаний", ((IHavePenaltyInfo)person).PenaltySum.ToStringF2()) : null,
                         new XElement(ns + "КодВалюты", "643")));
             }
             rootElement.Add(zachislenieZarplataElement);
