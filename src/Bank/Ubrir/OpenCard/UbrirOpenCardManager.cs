@@ -138,9 +138,9 @@ namespace TelnoVik.KZ.COM.Bank.Ubrir.OpenCard
 
             var cod = adr.GetCountryCod().ToString();
             string name;
-            // The numeric country code is looked up as a string in the NAME reference, so this
-            // field holds the country name. An unknown code gives "".
-            personData.AddressCountryCode = _countryRef.TryGetValue(cod, out name) ? name : "";
+            // The numeric country code is looked up as a string in the ALFA2 reference, so this
+            // field holds the two-letter code. An unknown code gives "".
+            personData.AddressCountryCode = _countryCodeRef.TryGetValue(cod, out name) ? name : "";
 
             personData.AddressRegionCode = adr.GetRegionCod() != 0 ? adr.GetRegionCod().ToString() : "";
             personData.AddressDistrict = adr.GetAdres("РАЙОН", "ЗНАЧ").TrimEnd();
