@@ -395,7 +395,7 @@ namespace TelnoVik.KZ.COM.Checks
 				Month = sumElem.m,
 				MonthV = sumElem.mv,
 				Summ = sumElem.Sum,
-				Rv = sumElem.rv,
+				Rv = GetRv(sumElem, rowNu),
 				CheckRowType = checkRowType,
 				PayDate = payDate,
 				OrderKey = DefineOrderKey(sumElem.m, rowNu)

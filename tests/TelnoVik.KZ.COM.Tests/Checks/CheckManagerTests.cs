@@ -153,6 +153,19 @@ namespace TelnoVik.KZ.COM.Tests.Checks
             }
         }
 
+        /// <summary>With the tariff table's column of the option, a row marked 0 there shows no time.</summary>
+        [Fact]
+        public void TimeIsLeftOutOfARowMarkedNoughtInTheColumnOfTheSettings()
+        {
+            using (new CheckHome("CTVH_KvRV=1006", rows1002: "101.01;1;0;0;0;421;421;30000;17;;\n"))
+            {
+                var manager = new DialogsImpl().GetCheckManager();
+                manager.Init(CheckHome.Map());
+
+                Assert.Equal(new[] { "101:421:30000:Оклад" }, CheckHome.SlipRows(manager, 1002));
+            }
+        }
+
         [Fact]
         public void BalancesAndDebtsCarriedOverArePrintedAndABlockOfNoughtsIsLeftOut()
         {
