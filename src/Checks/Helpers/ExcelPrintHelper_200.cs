@@ -567,10 +567,20 @@ namespace TelnoVik.KZ.COM.Checks.Helpers
 
       if (Vm.CheckOptions.AutoFitColumnWidth)
       {
-        if (MaxNameLengthN > 0)
-          SetColumnWith(Wsh, Template.NuNameColumnN, MaxNameLengthN);
-        if (MaxNameLengthU > 0)
-          SetColumnWith(Wsh, Template.NuNameColumnU, MaxNameLengthU);
+        var sheets = new List<IWorksheet> { Wsh };
+        if (Vm.CheckOptions.ExcelPrintMode == ExcelPrintMode.OneCheckOneWsh)
+        {
+          sheets.Clear();
+          for (int i = 1; i <= Wb.WorksheetsCount; i++)
+            sheets.Add(Wb.GetWorksheet(i));
+        }
+        foreach (var sheet in sheets)
+        {
+          if (MaxNameLengthN > 0)
+            SetColumnWith(sheet, Template.NuNameColumnN, MaxNameLengthN);
+          if (MaxNameLengthU > 0)
+            SetColumnWith(sheet, Template.NuNameColumnU, MaxNameLengthU);
+        }
       }
 
       bool closed = false;

@@ -4,6 +4,7 @@ using System.Linq;
 using TelnoVik.KZ.COM.Checks;
 using TelnoVik.KZ.COM.Checks.Enums;
 using TelnoVik.KZ.COM.ChecksRegistry;
+using TelnoVik.KZ.OfficeInterop;
 using usefulLib;
 using Xunit;
 
@@ -163,6 +164,23 @@ namespace TelnoVik.KZ.COM.Tests.Checks
                 manager.Init(CheckHome.Map());
 
                 Assert.Equal(new[] { "101:421:30000:Оклад" }, CheckHome.SlipRows(manager, 1002));
+            }
+        }
+
+        /// <summary>Every slip on a sheet of its own gets the name columns that fit the longest name of all.</summary>
+        [Fact]
+        public void EverySheetOfASlipGetsTheNameColumnsFitted()
+        {
+            using (var home = new CheckHome())
+            {
+                Print(home, new[] { 1001, 1002 }, "CheckType", 200, "ExcelPrintMode", (int)ExcelPrintMode.OneCheckOneWsh);
+
+                using (var wb = new OfficeService().OpenWorkbook(Directory.GetFiles(home.PathOf("Checks/2025_01")).Single()))
+                {
+                    string Widths(int sheet) => string.Join("|", Enumerable.Range(1, 21).Select(c => wb.GetWorksheet(sheet).Column(c).ColumnWidth));
+                    Assert.Equal(2, wb.WorksheetsCount);
+                    Assert.Equal(Widths(2), Widths(1));
+                }
             }
         }
 
