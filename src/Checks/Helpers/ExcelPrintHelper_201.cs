@@ -257,9 +257,8 @@ namespace TelnoVik.KZ.COM.Checks.Helpers
                         wsh.Column(Template.NuNameColumnU).ColumnWidth += difference;
                     }
 
-                    // TabelInfos has to be non-empty here, because Max throws on an empty
-                    // sequence.
-                    double maxTabelWidth = Vm.CheckContext.TabelInfos.Max(info => info.TabelAsString.Length) / Template.FontSizeKoef;
+                    // An empty TabelInfos counts as zero width, so the column keeps its width.
+                    double maxTabelWidth = Vm.CheckContext.TabelInfos.Select(info => info.TabelAsString.Length).DefaultIfEmpty(0).Max() / Template.FontSizeKoef;
                     widthColumnDolgOst = 0;
                     for (int column = Template.TabelColumn; column <= Template.NuNameColumnU; column++)
                     {

@@ -184,6 +184,20 @@ namespace TelnoVik.KZ.COM.Tests.Checks
             }
         }
 
+        /// <summary>The last slip is of a person dismissed before the month, with no timesheet: the workbook is still saved.</summary>
+        [Fact]
+        public void ASlipWithoutATimesheetLastIsSavedWithTheOthers()
+        {
+            using (var home = new CheckHome())
+            {
+                home.Write("LS/1003/kch.txt", "Combine;Field;Date;Value\n0;Kch02_F;;Сидоров\n0;Kch03_I;;Пётр\n0;Kch04_O;;Ильич\n0;idOrg;;10\n1;DateFIx;;15.12.2024\n");
+                var lines = Print(home, new[] { 1001, 1003 }, "CheckType", 201, "ChecksCount", 2)[0];
+
+                Assert.Contains(lines, l => l.EndsWith(">Сидоров Пётр Ильич (ТН:1003)"));
+                Assert.DoesNotContain(lines, l => l.Contains("Табель") && !l.Contains("(Бухгалтер)"));
+            }
+        }
+
         [Fact]
         public void BalancesAndDebtsCarriedOverArePrintedAndABlockOfNoughtsIsLeftOut()
         {
