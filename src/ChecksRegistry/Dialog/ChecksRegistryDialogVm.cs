@@ -45,8 +45,8 @@ namespace TelnoVik.KZ.COM.ChecksRegistry.Dialog
         private BankHelper BankHelper { get; }
 
         /// <summary>
-        /// Parameterless constructor passes nulls, and Options.SystemMonth is dereferenced below,
-        /// so only a subclass that never reaches that line can use it.
+        /// Parameterless constructor passes nulls; the main constructor then skips the
+        /// options-based setup, so only a subclass that fills the state itself should use it.
         /// </summary>
         public ChecksRegistryDialogVm()
             : this(null, null, null)
@@ -58,6 +58,7 @@ namespace TelnoVik.KZ.COM.ChecksRegistry.Dialog
             Options = options;
             LSList = lsList;
             XMachine = xMachine;
+            if (Options == null) return;
 
             // Setting Mtek also moves SelectedMonth to it, so the dialog opens on the current
             // system month.
@@ -204,6 +205,7 @@ namespace TelnoVik.KZ.COM.ChecksRegistry.Dialog
             {
                 if (SetProperty(ref _oneFileChecksCount, value, CfgOptionOneFileChecksCount))
                 {
+                    OnPropertyChanged(nameof(ButtonOkIsEnabled));
                     OnPropertyChanged(CfgOptionOneFileChecksCount);
                 }
             }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -116,6 +117,11 @@ namespace TelnoVik.KZ.COM.Tests.Checks
 
                 Assert.Equal(error, options.Error ?? "");
                 Assert.Equal(error.Length == 0, options.ButtonOkIsEnabled);
+                var raised = new List<string>();
+                options.PropertyChanged += (sender, e) => raised.Add(e.PropertyName);
+                options.OneFileChecksCount = "1";
+                Assert.Contains(nameof(options.ButtonOkIsEnabled), raised);
+                Assert.True(options.ButtonOkIsEnabled);
             }
         }
     }
