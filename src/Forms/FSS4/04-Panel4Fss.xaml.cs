@@ -73,7 +73,7 @@ namespace TelnoVik.KZ.COM.Forms.FSS4
             // The check runs only while the XML group is enabled; it only warns and does not keep
             // the focus or block OK.
             if (this.GbXml.IsEnabled
-                && (string.IsNullOrWhiteSpace(this.TbPath.Text) || !new System.IO.FileInfo(this.TbPath.Text).Exists))
+                && (string.IsNullOrWhiteSpace(this.TbPath.Text) || !System.IO.File.Exists(this.TbPath.Text)))
             {
                 MessageBox.Show(
                     @"Неверно задано имя файла!", 
