@@ -326,19 +326,19 @@ namespace TelnoVik.KZ.COM.Forms.FSS4
 
             string okved = GetAttribute(attributes.GetNamedItem("OKVED"));
             // The code is split into two-character groups at offsets 0, 3 and 6, skipping the
-            // separators. For 12.34.56, 12, 34 and 56 are written. Any group shorter than the
-            // guard allows makes Substring throw: a length of 1, 4 or 7 fails.
+            // separators. For 12.34.56, 12, 34 and 56 are written. A shorter last group is written
+            // as it is: 01.1 gives 01 and 1.
             if (okved.Length > 0)
             {
-                sheet.PutStringToCellArray(okved.Substring(0, 2), 26, new string[] { "CM", "CP" });
+                sheet.PutStringToCellArray(okved.SafeSubstring(0, 2), 26, new string[] { "CM", "CP" });
             }
             if (okved.Length > 3)
             {
-                sheet.PutStringToCellArray(okved.Substring(3, 2), 26, new string[] { "CV", "CY" });
+                sheet.PutStringToCellArray(okved.SafeSubstring(3, 2), 26, new string[] { "CV", "CY" });
             }
             if (okved.Length > 6)
             {
-                sheet.PutStringToCellArray(okved.Substring(6, 2), 26, new string[] { "DE", "DH" });
+                sheet.PutStringToCellArray(okved.SafeSubstring(6, 2), 26, new string[] { "DE", "DH" });
             }
             
             string CADDR = GetAttribute(attributes.GetNamedItem("CADDR"));

@@ -20,11 +20,11 @@ namespace TelnoVik.KZ.COM.Tests.Reporting
             "<PAYM_ORDER NUM=\"101\" DT=\"2025-02-14\" SUM=\"200.00\"/><PAYM_ORDER NUM=\"205\" DT=\"2025-03-14\" SUM=\"300.50\"/></F4INFO>\n</F4REPORT>";
 
         /// <summary>Reads the report into the shipped 4-FSS template as a script does and gives the workbook written.</summary>
-        private static string Receive(TestKzHome home, string workbook, int addOrReplace)
+        private static string Receive(TestKzHome home, string workbook, int addOrReplace, string report = Report)
         {
             var kz = new KZFactory();
             var p = (ParamsFss4)kz.CreateObject("TelnoVik.KZ.COM.dll", "TelnoVik.KZ.COM.Forms.FSS4.ParamsFss4");
-            p.XmlFileName = home.Write("f4.xml", Report, Encoding.GetEncoding(1251));
+            p.XmlFileName = home.Write("f4.xml", report, Encoding.GetEncoding(1251));
             p.XmlAddOrReplace = addOrReplace;
             p.XmlDataOrg = 1;
             p.AbsMesEnd = 423;
@@ -50,6 +50,15 @@ namespace TelnoVik.KZ.COM.Tests.Reporting
                 Assert.Equal(new[] { "14.02.2025", "101", "200", "2" }, new[] { "A10", "B10", "C10", "D10" }.Select(orders.Text));
                 Assert.Equal("300.5", orders.Text("C11"));
             }
+        }
+
+        /// <summary>An OKVED code of a group (01.1) has a last part of one digit.</summary>
+        [Fact]
+        public void ReceiverWritesAShortOkvedAsItIs()
+        {
+            using (var home = ReportHome.Create())
+            using (var book = ReportHome.Open(Receive(home, null, 2, Report.Replace("OKVED=\"85.11\"", "OKVED=\"01.1\""))))
+                Assert.Equal("011", book.GetWorksheet(1).GetStringFromCellArray(26, new[] { "CM", "CP", "CV", "CY", "DE", "DH" }));
         }
 
         [Fact]
