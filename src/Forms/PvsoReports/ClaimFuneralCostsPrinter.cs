@@ -52,6 +52,7 @@ namespace TelnoVik.KZ.COM.Forms.PvsoReports
             PrintPodpisant(enterprise, sh, false);
             PrintTerrOrgCode(enterprise, sh);
             
+            var cancelled = false;
             using (var kTable = new KTable(prnTable))
             {
                 // When any record is marked, only marked records are printed and the progress
@@ -81,7 +82,10 @@ namespace TelnoVik.KZ.COM.Forms.PvsoReports
                         // A true result from Update ends only this record's callback, not the
                         // whole loop.
                         if (progress.Update((uint)rcr, "Печать заявления " + text.Trim()))
+                        {
+                            cancelled = true;
                             return;
+                        }
                         PrintPersonInformation(record, sh, result);
                     });
 
@@ -93,7 +97,8 @@ namespace TelnoVik.KZ.COM.Forms.PvsoReports
 
             // Saving and storing the relative path is what makes the next Print call take the
             // reopen branch.
-            SaveBookAndRememberFileName(_book, prnTable, prnTableCollections);
+            if (!cancelled)
+                SaveBookAndRememberFileName(_book, prnTable, prnTableCollections);
             _book.Visible = true;
             _book.Detach();
         }
