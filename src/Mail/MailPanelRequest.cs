@@ -498,6 +498,8 @@ namespace TelnoVik.KZ.COM.Mail
                 using (var client = new TcpClient())
                 {
                     client.Connect(_mailPanel.SmtpServer, _mailPanel.SmtpPort);
+                    using (var smtpDefaults = new SmtpClient())
+                        client.ReceiveTimeout = smtpDefaults.Timeout;
                     using (var stream = client.GetStream())
                     using (var reader = new StreamReader(stream))
                     using (var writer = new StreamWriter(stream) { AutoFlush = true })
