@@ -49,9 +49,8 @@ namespace TelnoVik.KZ.COM.NdflComparator
 
         public bool ButtonOkIsEnabled
         {
-            // Only the folder is checked here, so OK can be enabled while the year is still 0,
-            // unlike the 2-NDFL dialog.
-            get { return string.IsNullOrEmpty(this["PackDirectory"]); }
+            // Both the folder and the year are checked here, so OK stays disabled while the year is 0.
+            get { return string.IsNullOrEmpty(this["PackDirectory"]) && string.IsNullOrEmpty(this["Year"]); }
         }
 
         /// <summary>
