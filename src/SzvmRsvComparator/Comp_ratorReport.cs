@@ -182,10 +182,14 @@ namespace TelnoVik.KZ.COM.SzvmRsvComparator
 					SzvmHelper.GetNameSpaceSzvm(fi);
 					createFile = SzvmHelper.FileCreation(fi);
 				}
-				else
+				else if (SzvstagHelper.IsFileSzvstag(fi))
 				{
 					SzvstagHelper.GetNameSpaceSzvstag(fi);
 					createFile = SzvstagHelper.FileCreation(fi);
+				}
+				else
+				{
+					return name;
 				}
 
 				var parts = name.Split('_');
