@@ -4,6 +4,7 @@ using System.Linq;
 using TelnoVik.KZ.COM.Checks;
 using TelnoVik.KZ.COM.Checks.Enums;
 using TelnoVik.KZ.COM.ChecksRegistry;
+using TelnoVik.KZ.OfficeInterop;
 using usefulLib;
 using Xunit;
 
@@ -150,6 +151,50 @@ namespace TelnoVik.KZ.COM.Tests.Checks
                 CheckHome.ForEach(new[] { 1002 }, tn => item = manager.GetChecksRegistryItem(421));
 
                 Assert.Equal("Income:102:5000:0", string.Join(" ", item.CheckRows.Select(r => $"{r.CheckRowType}:{r.ExtCode}:{r.Summ}:{r.Rv}")));
+            }
+        }
+
+        /// <summary>With the tariff table's column of the option, a row marked 0 there shows no time.</summary>
+        [Fact]
+        public void TimeIsLeftOutOfARowMarkedNoughtInTheColumnOfTheSettings()
+        {
+            using (new CheckHome("CTVH_KvRV=1006", rows1002: "101.01;1;0;0;0;421;421;30000;17;;\n"))
+            {
+                var manager = new DialogsImpl().GetCheckManager();
+                manager.Init(CheckHome.Map());
+
+                Assert.Equal(new[] { "101:421:30000:Оклад" }, CheckHome.SlipRows(manager, 1002));
+            }
+        }
+
+        /// <summary>Every slip on a sheet of its own gets the name columns that fit the longest name of all.</summary>
+        [Fact]
+        public void EverySheetOfASlipGetsTheNameColumnsFitted()
+        {
+            using (var home = new CheckHome())
+            {
+                Print(home, new[] { 1001, 1002 }, "CheckType", 200, "ExcelPrintMode", (int)ExcelPrintMode.OneCheckOneWsh);
+
+                using (var wb = new OfficeService().OpenWorkbook(Directory.GetFiles(home.PathOf("Checks/2025_01")).Single()))
+                {
+                    string Widths(int sheet) => string.Join("|", Enumerable.Range(1, 21).Select(c => wb.GetWorksheet(sheet).Column(c).ColumnWidth));
+                    Assert.Equal(2, wb.WorksheetsCount);
+                    Assert.Equal(Widths(2), Widths(1));
+                }
+            }
+        }
+
+        /// <summary>The last slip is of a person dismissed before the month, with no timesheet: the workbook is still saved.</summary>
+        [Fact]
+        public void ASlipWithoutATimesheetLastIsSavedWithTheOthers()
+        {
+            using (var home = new CheckHome())
+            {
+                home.Write("LS/1003/kch.txt", "Combine;Field;Date;Value\n0;Kch02_F;;Сидоров\n0;Kch03_I;;Пётр\n0;Kch04_O;;Ильич\n0;idOrg;;10\n1;DateFIx;;15.12.2024\n");
+                var lines = Print(home, new[] { 1001, 1003 }, "CheckType", 201, "ChecksCount", 2)[0];
+
+                Assert.Contains(lines, l => l.EndsWith(">Сидоров Пётр Ильич (ТН:1003)"));
+                Assert.DoesNotContain(lines, l => l.Contains("Табель") && !l.Contains("(Бухгалтер)"));
             }
         }
 
