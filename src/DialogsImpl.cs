@@ -165,7 +165,7 @@ namespace TelnoVik.KZ.COM
         {
             try
             {
-                var comparator = new Compаrator(GetManagersCommon());
+                var comparator = new Comparator(GetManagersCommon());
 
                 // Returns false when the dialog is cancelled or no data is loaded, and then no
                 // check runs.
@@ -190,7 +190,7 @@ namespace TelnoVik.KZ.COM
         {
             try
             {
-                var comparator = new CompаratorReport(GetManagersCommon());
+                var comparator = new ComparatorReport(GetManagersCommon());
 
                 var isShow = comparator.ShowComparatorDialog();
 

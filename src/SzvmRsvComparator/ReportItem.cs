@@ -20,7 +20,7 @@ namespace TelnoVik.KZ.COM.SzvmRsvComparator
         }
 
         public ReportDataType DataType { get; set; }
-        public Compаrator.ActionType ActionType { get; set; }
+        public Comparator.ActionType ActionType { get; set; }
         public PersonItem PersonItem { get; set; }
         public DateRange Period { get; set; }
         public string Month { get { return Period.Start.ToKMonthString(); } }

@@ -13,8 +13,8 @@ namespace TelnoVik.KZ.COM.SzvmRsvComparator
     {
         public void CompareSzvmRsvSzvStag(ManagersCommon mgrsCommon, ReportsCompareOptions options)
         {
-            var compаrator = new CompаratorReport(mgrsCommon);
-			compаrator.ReadInfFromFilesWithParameters(options);
+            var comparator = new ComparatorReport(mgrsCommon);
+			comparator.ReadInfFromFilesWithParameters(options);
         }
     }
 }

@@ -75,7 +75,7 @@ namespace TelnoVik.KZ.COM.SzvmRsvComparator
                                              {
                                                  PersonItem = personItem,
                                                  Period = new DateRange(mAbs.AbsMonthToDate().ToFirstDayInMonth(), mAbs.AbsMonthToDate().ToLastDayInMonth()),
-                                                 ActionType = Compаrator.ActionType.Delete,
+                                                 ActionType = Comparator.ActionType.Delete,
                                                  SourceFileName = _fileName,
                                                  DataType = ReportItem.ReportDataType.Rsv
                                              });
@@ -204,11 +204,11 @@ namespace TelnoVik.KZ.COM.SzvmRsvComparator
                 var requestedPeriod = new DateRange(month, month);
                 if (!DateRange.IsOverlaps(requestedPeriod, _requestedPeriod))
                     continue;
-                var actionType = Compаrator.ActionType.Add;
+                var actionType = Comparator.ActionType.Add;
                 if (IsZeroMonthPayment(payment))
                 {
                     if (_reportType == RsvHelper.ReportType.Corrective)
-                        actionType = Compаrator.ActionType.Delete;
+                        actionType = Comparator.ActionType.Delete;
                 }
 
                 var reportItem = new ReportItem

@@ -267,8 +267,8 @@ namespace TelnoVik.KZ.COM.SzvmRsvComparator
                             {
                                 switch (d.ActionType)
                                 {
-                                    case Compаrator.ActionType.Undefined:
-                                    case Compаrator.ActionType.Insert:
+                                    case Comparator.ActionType.Undefined:
+                                    case Comparator.ActionType.Insert:
                                     {
                                         // Contains and Remove use ReportItem equality, so this
                                         // step only removes duplicates as far as that equality
@@ -278,7 +278,7 @@ namespace TelnoVik.KZ.COM.SzvmRsvComparator
                                         break;
                                     }
 
-                                    case Compаrator.ActionType.Delete:
+                                    case Comparator.ActionType.Delete:
                                     {
                                             if (rsvData.Contains(d))
                                                 rsvData.Remove(d);

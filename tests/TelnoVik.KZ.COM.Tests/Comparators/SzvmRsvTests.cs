@@ -152,7 +152,7 @@ namespace TelnoVik.KZ.COM.Tests.Comparators
                 };
                 var period = new DateRange(options.PeriodBegin, options.PeriodEnd);
                 var persons = new List<PersonData>();
-                // As CompаratorReport.ReadInfFromFiles reads the files (its messages are WPF), in the order of their creation.
+                // As ComparatorReport.ReadInfFromFiles reads the files (its messages are WPF), in the order of their creation.
                 foreach (var name in new[] { "СЗВ-М/01_исх.XML", "СЗВ-М/01_доп.xml", "СЗВ-М/02_исх.xml", "СЗВ-М/02_отмн.xml", "СЗВ-М/03_исх.Xml",
                                              "СЗВ-СТАЖ/2021.xml", "РСВ/NO_RASCHSV_1.XML", "РСВ/NO_RASCHSV_2.xml" })
                 {
@@ -190,10 +190,10 @@ namespace TelnoVik.KZ.COM.Tests.Comparators
             Enumerable.Range(3, 10).TakeWhile(r => sheet.Cell(r, 1).Value != null)
                       .Select(r => string.Join(" ", new[] { 1, 5, 6, 7, 8 }.Select(c => sheet.Cell(r, c).Value))).ToArray();
 
-        /// <summary>Compаrator with the options of its dialog (WPF) and the data that CheckData reads before its report.</summary>
-        private static Compаrator ReadLikeCheckData(ComparatorVm options)
+        /// <summary>Comparator with the options of its dialog (WPF) and the data that CheckData reads before its report.</summary>
+        private static Comparator ReadLikeCheckData(ComparatorVm options)
         {
-            var comparator = new Compаrator(Managers());
+            var comparator = new Comparator(Managers());
             Set(comparator, "options", options);
             SzvmHelper.FillData(options, out var szvm);
             RsvHelper.FillData(options, out var rsv);

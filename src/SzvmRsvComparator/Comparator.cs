@@ -17,7 +17,7 @@ namespace TelnoVik.KZ.COM.SzvmRsvComparator
 	/// The simpler two-report check: it compares the people found in the monthly report with those
 	/// in the contribution report, in both directions.
 	/// </summary>
-	class Compаrator
+	class Comparator
 	{
 		#region поля
 		private readonly  ManagersCommon managersCommon;
@@ -29,7 +29,7 @@ namespace TelnoVik.KZ.COM.SzvmRsvComparator
 		#endregion
 
 		#region Конструктор
-		public Compаrator(ManagersCommon managers)
+		public Comparator(ManagersCommon managers)
 		{
 			this.managersCommon = managers;
 		}

@@ -20,7 +20,7 @@ namespace TelnoVik.KZ.COM.SzvmRsvComparator
 	/// Reads the chosen pension and insurance XML reports from a folder and hands the collected
 	/// per-person periods to ExcelResult for the month-by-month comparison.
 	/// </summary>
-	class CompаratorReport
+	class ComparatorReport
 	{
 		private readonly ManagersCommon managersCommon;
 		private ReportsCompareOptions options;
@@ -30,7 +30,7 @@ namespace TelnoVik.KZ.COM.SzvmRsvComparator
 		/// </summary>
 		private static DateRange prevPeriod;
 
-		public CompаratorReport(ManagersCommon managers)
+		public ComparatorReport(ManagersCommon managers)
 		{
 			this.managersCommon = managers;
 		}
