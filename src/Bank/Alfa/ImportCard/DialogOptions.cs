@@ -13,7 +13,7 @@ namespace TelnoVik.KZ.COM.Bank.Alfa.ImportCard
   /// <summary>
   /// Dialog settings, serialized as XML attributes; Year and Month are kept in step with AbsMonth.
   /// </summary>
-  public class DialogOptions : BaseNotifyPropertyChanged, IImportDialogOptions, ICanСhooseFormatType
+  public class DialogOptions : BaseNotifyPropertyChanged, IImportDialogOptions, ICanChooseFormatType
   {
     private string _filePath;
     private int _absMonth;

@@ -11,7 +11,7 @@ namespace TelnoVik.KZ.COM.Bank.Common.Forms
 	/// Settings of the import dialog, serialized as XML attributes. Year and Month are derived
 	/// views of AbsMonth and are not stored.
 	/// </summary>
-	public class ImportDialogOptionsBase : BaseNotifyPropertyChanged, Interfaces.IImportDialogOptions, Interfaces.IBankDialogOptions, Interfaces.IBankOptions, Interfaces.ICanСhooseFormatType
+	public class ImportDialogOptionsBase : BaseNotifyPropertyChanged, Interfaces.IImportDialogOptions, Interfaces.IBankDialogOptions, Interfaces.IBankOptions, Interfaces.ICanChooseFormatType
 	{
 		#region fields
 

@@ -43,12 +43,12 @@ namespace TelnoVik.KZ.COM.Bank.Common.Forms
 				v.PropertyChanged += DialogOptions_PropertyChanged;
 
 			 // Run once by hand so that Filter is set before any change event fires.
-			 DialogOptions_PropertyChanged(this, new PropertyChangedEventArgs(nameof(ICanСhooseFormatType.SelectedFormatType)));
+			 DialogOptions_PropertyChanged(this, new PropertyChangedEventArgs(nameof(ICanChooseFormatType.SelectedFormatType)));
 		}
 
 		private void DialogOptions_PropertyChanged(object sender, PropertyChangedEventArgs e)
 		{
-			if (DialogOptions is ICanСhooseFormatType formatTypeOptions && e.PropertyName == nameof(ICanСhooseFormatType.SelectedFormatType))
+			if (DialogOptions is ICanChooseFormatType formatTypeOptions && e.PropertyName == nameof(ICanChooseFormatType.SelectedFormatType))
 			{
 				// An unknown format number falls back to FileType.NotSet.
 				Filter = FileTypeHelper.GetFilter(formatTypeOptions.SelectedFormatType.ToEnum(FileType.NotSet));
@@ -84,7 +84,7 @@ namespace TelnoVik.KZ.COM.Bank.Common.Forms
 				DialogOptions.FilePath = dialog.FileName;
 		}
 
-		public bool FormatTypeVisibile => DialogOptions is ICanСhooseFormatType;
+		public bool FormatTypeVisibile => DialogOptions is ICanChooseFormatType;
 
 		#endregion
 	}

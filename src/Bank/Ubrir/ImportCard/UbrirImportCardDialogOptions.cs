@@ -14,7 +14,7 @@ namespace TelnoVik.KZ.COM.Bank.Ubrir.ImportCard
     /// Import dialog settings, persisted as XML attributes. AbsMonth is the stored value, and Year
     /// and Month are views of it kept in sync both ways.
     /// </summary>
-    public class UbrirImportCardDialogOptions : BaseNotifyPropertyChanged, IImportDialogOptions, ICanСhooseFormatType, IDataErrorInfo
+    public class UbrirImportCardDialogOptions : BaseNotifyPropertyChanged, IImportDialogOptions, ICanChooseFormatType, IDataErrorInfo
     {
         private string _filePath;
         [XmlAttribute]

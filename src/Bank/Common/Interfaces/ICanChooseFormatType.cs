@@ -5,7 +5,7 @@ namespace TelnoVik.KZ.COM.Bank.Common.Interfaces
   /// <summary>
   /// Format choices shown in the dialog; SelectedFormatType holds a FileType value.
   /// </summary>
-  internal interface ICanСhooseFormatType
+  internal interface ICanChooseFormatType
   {
     List<ReferenceItem> AvailableFormatTypes { get; set; }
 
