@@ -68,7 +68,7 @@ namespace TelnoVik.KZ.COM.SzvmRsvComparator
 		{
 			NotDefined,
 			Original,
-			Аdditional,
+			Additional,
 			Pension,
 		}
 
@@ -104,7 +104,7 @@ namespace TelnoVik.KZ.COM.SzvmRsvComparator
 					case 0:
 						return ReportType.Original;
 					case 1:
-						return ReportType.Аdditional;
+						return ReportType.Additional;
 					case 2:
 						return ReportType.Pension;
 					default:

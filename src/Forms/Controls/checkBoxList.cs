@@ -95,7 +95,7 @@ namespace TelnoVik.KZ.COM.Forms.Controls
                 if (IsItemSelectAll(e.Index)) // выбираем SelectAll
                     SetAllItems(true);
                 else //выбираем не All
-                    СheckAllItemsChecked();
+                    CheckAllItemsChecked();
             }
             else// снимаем
             {
@@ -129,7 +129,7 @@ namespace TelnoVik.KZ.COM.Forms.Controls
         /// <summary>
         /// Проверяем все ли элементны выбраны, и если да, то выбираем SelectAll
         /// </summary>
-        private void СheckAllItemsChecked()
+        private void CheckAllItemsChecked()
         {
             // Items.Count - 2 leaves out the "select all" entry and the item currently being
             // checked, which is not yet counted in CheckedIndices. For example, with 5 items the
