@@ -155,7 +155,7 @@ namespace TelnoVik.KZ.COM.Bank.Common
                 }
 
                 // Если настройки диалога не подняты из таблицы, увеличиваем номер
-                if (((IBankOptions)DialogOptions).State != BankOptionsState.InitializedByTableData)
+                if (DialogOptions.State != BankOptionsState.InitializedByTableData)
                 {
                     var options = DialogOptions as IHaveCounterWithSettings;
                     if (options != null)
@@ -224,7 +224,7 @@ namespace TelnoVik.KZ.COM.Bank.Common
                 if (!string.IsNullOrWhiteSpace(data))
                 {
                     DialogOptions = SaveGenericSerializer<TDialogOptions>.Deserialize(data);
-                    ((IBankOptions)DialogOptions).State = BankOptionsState.InitializedByNastrData;
+                    DialogOptions.State = BankOptionsState.InitializedByNastrData;
                 }
             }
 
@@ -234,7 +234,7 @@ namespace TelnoVik.KZ.COM.Bank.Common
                 string opts = CommonDialogOptions.AsString;
                 _nastrHelper.SaveGlobalVars(opts);
                 // Настройки диалога
-                opts = ((IBankOptions)DialogOptions).AsString;
+                opts = DialogOptions.AsString;
                 _nastrHelper.SaveDialogOptions(opts, DialogType);
             }
 
@@ -252,7 +252,7 @@ namespace TelnoVik.KZ.COM.Bank.Common
                 if (!string.IsNullOrWhiteSpace(data))
                 {
                     DialogOptions = SaveGenericSerializer<TDialogOptions>.Deserialize(data);
-                    ((IBankOptions)DialogOptions).State = BankOptionsState.InitializedByTableData;
+                    DialogOptions.State = BankOptionsState.InitializedByTableData;
                 }
             }
 
@@ -262,7 +262,7 @@ namespace TelnoVik.KZ.COM.Bank.Common
                 string options = CommonDialogOptions.AsString;
                 TableMgr.SaveGlobalOptions(options);
                 // Настройки диалога
-                options = ((IBankOptions)DialogOptions).AsString;
+                options = DialogOptions.AsString;
                 TableMgr.SaveGlobalOptions(options, DialogType);
             }
         #endregion
@@ -400,9 +400,9 @@ namespace TelnoVik.KZ.COM.Bank.Common
             public string GetDialogData(bool reAskParamsIfEmpty)
             {
                 LoadGlobal();
-                if (((IBankOptions)DialogOptions).State == BankOptionsState.InitializedByTableData || reAskParamsIfEmpty && ShowDialogImpl())
+                if (DialogOptions.State == BankOptionsState.InitializedByTableData || reAskParamsIfEmpty && ShowDialogImpl())
                 {
-                    return ((IBankOptions)DialogOptions).AsString;
+                    return DialogOptions.AsString;
                 }
                 return null;
             }
@@ -411,7 +411,7 @@ namespace TelnoVik.KZ.COM.Bank.Common
             {
                 LoadGlobal();
                 if (!ShowDialogImpl()) return null;
-                return ((IBankOptions)DialogOptions).AsString;
+                return DialogOptions.AsString;
             }
         #endregion
     }

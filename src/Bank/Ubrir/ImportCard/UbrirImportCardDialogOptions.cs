@@ -133,7 +133,7 @@ namespace TelnoVik.KZ.COM.Bank.Ubrir.ImportCard
         public List<ReferenceItem> AvailableFormatTypes { get; set; }
 
         [XmlIgnore]
-        public FileType SelectedFileType => ((int)SelectedFormatType).ToEnum(FileType.NotSet);
+        public FileType SelectedFileType => SelectedFormatType.ToEnum(FileType.NotSet);
         private int _selectedFormatType;
         [XmlAttribute]
         public int SelectedFormatType
