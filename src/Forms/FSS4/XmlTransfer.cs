@@ -573,10 +573,10 @@ namespace TelnoVik.KZ.COM.Forms.FSS4
             // The trailing single letter in each list is the column used for the rows from 10 to
             // 140. It must stay last because Paym_Order_Xml indexes it at maxOrder - 1.
             string order_sum_zz = _versionForm == 0 ? "CE26,CE27,CE29,CE30,CE32,CE33,C" : "J26,J27,J29,J30,J32,J33,C";
-            string order_dat_zz = _versionForm == 0 ? "BR26,BR27,BR29,BR30,BR32,BR33,B" : "G26,G27,G29,G30,G32,G33,B";
-            string order_num_zz = _versionForm == 0 ? "BF26,BF27,BF29,BF30,BF32,BF33,A" : "F26,F27,F29,F30,F32,F33,A";
+            string order_num_zz = _versionForm == 0 ? "BR26,BR27,BR29,BR30,BR32,BR33,B" : "G26,G27,G29,G30,G32,G33,B";
+            string order_dat_zz = _versionForm == 0 ? "BF26,BF27,BF29,BF30,BF32,BF33,A" : "F26,F27,F29,F30,F32,F33,A";
 
-            Paym_Order_Xml(book, xml, max_order, order_num_zz, order_dat_zz, order_sum_zz);
+            Paym_Order_Xml(book, xml, max_order, order_dat_zz, order_num_zz, order_sum_zz);
         }
         /// <summary>
         /// Each list holds six fixed cells, then a bare column letter. With maxOrder 7, nMax is 6,
