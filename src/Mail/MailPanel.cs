@@ -3,6 +3,8 @@ namespace TelnoVik.KZ.COM.Mail
     using System;
     using System.IO;
     using System.Net;
+    using System.Security.Cryptography;
+    using System.Text;
     using System.Xml.Serialization;
 
     using NLog;
@@ -147,6 +149,7 @@ namespace TelnoVik.KZ.COM.Mail
         }
 
         /// <summary>Пароль для smtp-аутентификации</summary>
+        [XmlIgnore]
         public string SmtpPassword
         {
             get
@@ -157,6 +160,30 @@ namespace TelnoVik.KZ.COM.Mail
             set
             {
                 _smtpPassword = value;
+            }
+        }
+
+        /// <summary>Пароль в файле настроек: зашифрован для текущего пользователя Windows (DPAPI); пароль из файла,
+        /// сохранённого раньше открытым текстом, читается как есть</summary>
+        [XmlElement("SmtpPassword")]
+        public string SmtpPasswordProtected
+        {
+            get
+            {
+                var password = SmtpPassword;
+                if (string.IsNullOrEmpty(password)) return password;
+                return Convert.ToBase64String(ProtectedData.Protect(Encoding.UTF8.GetBytes(password), null, DataProtectionScope.CurrentUser));
+            }
+            set
+            {
+                try
+                {
+                    _smtpPassword = Encoding.UTF8.GetString(ProtectedData.Unprotect(Convert.FromBase64String(value), null, DataProtectionScope.CurrentUser));
+                }
+                catch (Exception ex) when (ex is FormatException || ex is CryptographicException)
+                {
+                    _smtpPassword = value;
+                }
             }
         }
 

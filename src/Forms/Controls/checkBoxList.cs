@@ -216,6 +216,7 @@ namespace TelnoVik.KZ.COM.Forms.Controls
         public void FillList(IMapString map, bool addItemSelectAll, bool appendToEndOfList)
         {
             Items.Clear();
+            _indexSelectAll = -1;
 
             // заполняем CheckBokList из словаря
             for (bool isPos = map.InitIterator(); isPos; isPos = map.Next())
@@ -248,7 +249,7 @@ namespace TelnoVik.KZ.COM.Forms.Controls
         /// <param name="appendToEndOfList">в начало или конец списка должен быть добавлен элемент</param>
         private void AddItemSelectAll(bool appendToEndOfList)
         {
-            // At most one "select all" entry is ever added.
+            // At most one "select all" entry is added to a filled list.
             if (_indexSelectAll > -1) 
                 return;
 

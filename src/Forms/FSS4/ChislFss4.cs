@@ -69,13 +69,13 @@ namespace TelnoVik.KZ.COM.Forms.FSS4
             if (!params1.IsMeanQuantityPeriod)
                 Rab /= params1.CountMesPeriod - params1.MesDnpd; 
             
-            double rab_save = Rab;
             if (params1.IsMeanQuantityPeriod)
             {
                 attest /= params1.CountMesPeriod - params1.MesDnpd;
                 Rab += attest;
             }
             
+            double rab_save = Rab;
             Rab = KMath.Round(Rab, 0);
             // When Fshc is 1 and rounding changed the value, one is added. For example, 4.3 rounds
             // to 4 and then becomes 5.

@@ -89,17 +89,19 @@ namespace TelnoVik.KZ.COM.Tests.Reporting
         }
 
         [Theory]
-        [InlineData(0, 4)]
-        [InlineData(1, 5)]
-        public void AverageHeadcountIsRoundedAndRaisedWithFshc(int fshc, double expected)
+        [InlineData(0, false, 25.8, 0, 4)]
+        [InlineData(1, false, 25.8, 0, 5)]
+        [InlineData(1, true, 4, 6, 5)] // a mean of 4 and 6 attested over 6 months: 5, already whole
+        public void AverageHeadcountIsRoundedAndRaisedWithFshc(int fshc, bool meanQuantity, double rab, double attest, double expected)
         {
             using (ReportHome.Create())
             {
                 var p = Params();
                 p.Fshc = fshc;
-                var chisl = new ChislFss4 { Rab = 25.8 };
+                p.IsMeanQuantityPeriod = meanQuantity;
+                var chisl = new ChislFss4 { Rab = rab };
 
-                chisl.RabCorrection(0, p);
+                chisl.RabCorrection(attest, p);
 
                 Assert.Equal(expected, chisl.GetRab());
             }

@@ -19,13 +19,27 @@ namespace TelnoVik.KZ.COM.Tests.Root
             list.FillList(map);
             list.SetAllItems(true);
 
+            Assert.Equal(new[] { "НО=Новгородская область", "ХМ=Ханты-Мансийский АО", "77=77" }, Selected(list));
+
+            // Filled again, as on a refresh: the list gets its own "select all" entry, and every code is a code.
+            map.Add("66", "Свердловская область");
+            list.FillList(map);
+            list.SetAllItems(true);
+
+            Assert.Equal(5, list.Items.Count);
+            Assert.Equal("Выбрать Все", list.Items[4]);
+            Assert.Equal(new[] { "НО=Новгородская область", "ХМ=Ханты-Мансийский АО", "77=77", "66=Свердловская область" }, Selected(list));
+        }
+
+        private static List<string> Selected(CheckBoxList list)
+        {
             IMapString selected = new MapString();
             list.GetSelectedItems(ref selected);
 
             var pairs = new List<string>();
             for (var more = selected.InitIterator(); more; more = selected.Next())
                 pairs.Add(selected.GetCurKey() + "=" + selected.GetCurValue());
-            Assert.Equal(new[] { "НО=Новгородская область", "ХМ=Ханты-Мансийский АО", "77=77" }, pairs);
+            return pairs;
         }
     }
 }

@@ -98,6 +98,25 @@ namespace TelnoVik.KZ.COM.Tests.Root
             }
         }
 
+        [Fact]
+        public void TheSmtpPasswordIsSavedEncryptedAndReadBack()
+        {
+            using (var mail = new MailSetup(saveSettings: false))
+            {
+                // A file saved before holds the password as it was typed.
+                mail.Home.Write("_infoSmtp", "<?xml version=\"1.0\"?><MailPanel><From>kz@example.ru</From><SmtpServer>127.0.0.1</SmtpServer>" +
+                                             "<SmtpPort>25</SmtpPort><SmtpAuthentication>Basic</SmtpAuthentication><SmtpUserName>kz</SmtpUserName>" +
+                                             "<SmtpPassword>Пароль-1</SmtpPassword></MailPanel>");
+                var panel = MailPanel.DeSerialize();
+                Assert.Equal(("kz", "Пароль-1"), (panel.SmtpUserName, panel.SmtpPassword));
+
+                panel.Serialize();
+
+                Assert.DoesNotContain("Пароль-1", File.ReadAllText(mail.Home.PathOf("_infoSmtp")));
+                Assert.Equal("Пароль-1", MailPanel.DeSerialize().SmtpPassword);
+            }
+        }
+
         [Theory]
         [InlineData("buh@example.ru", "нет.xlsx", "Error|TelnoVik.KZ.COM.DialogsImpl|Исключение при отправке письма")]
         [InlineData("", "Реестр.xlsx", "Warn|TelnoVik.KZ.COM.DialogsImpl|Не указан адрес получателя")]

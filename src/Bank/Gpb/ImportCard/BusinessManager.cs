@@ -15,15 +15,15 @@ namespace TelnoVik.KZ.COM.Bank.Gpb.ImportCard
         }
 
         /// <summary>
-        /// The delivery date is the first day of the chosen month as a date string. Matching also
-        /// uses passport series and number, not the name alone.
+        /// The delivery date is the first day of the chosen month as a date string. With the
+        /// passport check on, matching also uses passport series and number, not the name alone.
         /// </summary>
         public override List<PersonData> ImportData()
         {
             var dataImporter = new ImportCardNumberHelper<PersonData>(ManagersCommon, DialogOptions.FilePath, GetFileData)
             {
                 DateForDelivery = DialogOptions.AbsMonth.AbsMonthToDate().ToKDateString(),
-                UsePasportSeriesAndNumber = true
+                UsePasportSeriesAndNumber = DialogOptions.ChbCheckPasportIsChecked
             };
             return dataImporter.ReceiveData();
         }
